@@ -100,7 +100,7 @@ namespace FastFastLaserLaser3
 
             Components.Add(screenManager);
             screenManager.AddScreen(new BackgroundScreen(this, false, 0), null);
-            screenManager.AddScreen(new SplashScreen(this, spriteManager), null);
+            screenManager.AddScreen(new StartScreen(this, spriteManager), null);
 
 
         }

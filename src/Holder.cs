@@ -1,4 +1,3 @@
-using GameStateManagement;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
@@ -675,7 +674,7 @@ namespace FastFastLaserLaser3
             else if (pageNumber == 1)
             {
                 
-               switch(shadowPointer)
+               switch(level)
                 {
                     case 0: this.ScreenManager.SpriteBatch.Draw(level0, new Vector2(0, 0), Color.White); break;
                     case 1: this.ScreenManager.SpriteBatch.Draw(level1, new Vector2(0, 0), Color.White); break;

@@ -156,7 +156,7 @@ namespace FastFastLaserLaser3
                     || blueWarpLife.Seconds >= 1)
                 {
                     WarpList.Remove(BlueWarp);
-                    blueWarpLife.Subtract(blueWarpLife);
+                    blueWarpLife -= blueWarpLife;
                 }
             }
 
@@ -168,7 +168,7 @@ namespace FastFastLaserLaser3
                     || redWarpLife.Seconds >= 1)
                 {
                     WarpList.Remove(RedWarp);
-                    redWarpLife.Subtract(redWarpLife);
+                    redWarpLife -= redWarpLife;
                 }
             }
 
@@ -180,7 +180,7 @@ namespace FastFastLaserLaser3
                     || purpleWarpLife.Seconds >= 1)
                 {
                     WarpList.Remove(PurpleWarp);
-                    purpleWarpLife.Subtract(purpleWarpLife);
+                    purpleWarpLife -= purpleWarpLife;
                 }
             }
 
@@ -192,7 +192,7 @@ namespace FastFastLaserLaser3
                     || greenWarpLife.Seconds >= 1)
                 {
                     WarpList.Remove(GreenWarp);
-                    greenWarpLife.Subtract(greenWarpLife);
+                    greenWarpLife -= greenWarpLife;
                 }
             }
 

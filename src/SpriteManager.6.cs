@@ -12,8 +12,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 #endregion
 
@@ -70,7 +68,7 @@ namespace FastFastLaserLaser3
             PlayerHudList.Clear();
             PowerUpsHudList.Clear();
             ShieldList.Clear();
-            powerUpTimer.Subtract(powerUpTimer);
+            powerUpTimer -= powerUpTimer;
             WarpList.Clear();
             WarpLaserList.Clear();
             WarpInLaserList.Clear();

@@ -153,9 +153,9 @@ namespace FastFastLaserLaser3
                 if (Keyboard.GetState().IsKeyDown(Keys.Right))
                     direction.X += 1;
                 if (Keyboard.GetState().IsKeyDown(Keys.Up))
-                    direction.Y += 1;
-                if (Keyboard.GetState().IsKeyDown(Keys.Down))
                     direction.Y -= 1;
+                if (Keyboard.GetState().IsKeyDown(Keys.Down))
+                    direction.Y += 1;
 
                 if (controllerIndex == PlayerIndex.One)
                     state = GamePad.GetState(PlayerIndex.One);

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
@@ -221,9 +220,9 @@ namespace FastFastLaserLaser3
         /// </summary>
         protected override void OnCancel(PlayerIndex playerIndex)
         {                    
+            MediaPlayer.Stop();
             LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(MainGame), new MainMenuScreen(MainGame, spriteManager));
             ExitScreen();
-            MediaPlayer.Stop();
         }
 
 
@@ -254,9 +253,9 @@ namespace FastFastLaserLaser3
         /// </summary>
         void ConfirmQuitMessageBoxAccepted(object sender, PlayerIndexEventArgs e)
         {           
+            MediaPlayer.Stop();
             LoadingScreen.Load(ScreenManager, false, null, new BackgroundScreen(MainGame), new MainMenuScreen(MainGame, spriteManager));
             ExitScreen();
-            MediaPlayer.Stop();
         }
 
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)

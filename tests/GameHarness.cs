@@ -1,0 +1,102 @@
+/*
+ * Runs the real FFLLGame frame by frame on a real GraphicsDevice (under Xvfb with null audio) and
+ * presses keys and pad buttons the way the ScreenManager hands input to its topmost active screen.
+ */
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FastFastLaserLaser3.Tests
+{
+    /// <summary>
+    /// One running game and the ScreenManager it made.
+    /// </summary>
+    public sealed class GameHarness : IDisposable
+    {
+        public readonly FFLLGame Game;
+        public readonly ScreenManager Manager;
+
+        public GameHarness()
+        {
+            Game = new FFLLGame();
+            Game.RunOneFrame();
+            Manager = Game.Components.OfType<ScreenManager>().Single();
+        }
+
+        /// <summary>
+        /// Runs the game loop for that many frames.
+        /// </summary>
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Game.RunOneFrame();
+        }
+
+        /// <summary>
+        /// Runs the game loop for that long; the game's clock follows real time.
+        /// </summary>
+        public void Run(double seconds)
+        {
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < seconds)
+                Game.RunOneFrame();
+        }
+
+        /// <summary>
+        /// Runs frames until the screens hold one of type T, or fails after the limit.
+        /// </summary>
+        public T WaitFor<T>(int limit = 300) where T : GameScreen
+        {
+            for (int i = 0; i < limit; i++)
+            {
+                T screen = Manager.GetScreens().OfType<T>().FirstOrDefault(s => !s.IsExiting);
+                if (screen != null)
+                    return screen;
+                Game.RunOneFrame();
+            }
+            throw new Xunit.Sdk.XunitException("no " + typeof(T).Name + " in " + Describe());
+        }
+
+        /// <summary>
+        /// The screen that gets input: the topmost one that is transitioning on or active.
+        /// </summary>
+        public GameScreen Top
+        {
+            get
+            {
+                return Manager.GetScreens().Reverse().First(s =>
+                    s.ScreenState == ScreenState.TransitionOn || s.ScreenState == ScreenState.Active);
+            }
+        }
+
+        /// <summary>
+        /// Presses keys and buttons for one frame on the screen that gets input, then lets two
+        /// frames run.
+        /// </summary>
+        public void Press(Keys key, Buttons? button = null, PlayerIndex pad = PlayerIndex.One)
+        {
+            InputState input = new InputState();
+            for (int i = 0; i < InputState.MaxInputs; i++)
+                input.CurrentKeyboardStates[i] = new KeyboardState(key);
+            if (button.HasValue)
+                input.CurrentGamePadStates[(int)pad] = new GamePadState(
+                    new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(button.Value), new GamePadDPad());
+            Top.HandleInput(new GameTime(), input);
+            Frames(2);
+        }
+
+        public string Describe()
+        {
+            return string.Join(", ", Manager.GetScreens().Select(s => s.GetType().Name + ":" + s.ScreenState));
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+        }
+    }
+}
