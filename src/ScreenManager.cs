@@ -145,7 +145,8 @@ namespace FastFastLaserLaser3
         #region Public Methods
 
         /// <summary>
-        /// Adds a screen on top, read by the given player (null for any player).
+        /// Adds a screen on top, read by the given player (null for any player). A screen still
+        /// leaving is brought back on top.
         /// </summary>
         public void AddScreen(GameScreen screen, PlayerIndex? controllingPlayer)
         {
@@ -159,6 +160,7 @@ namespace FastFastLaserLaser3
                 screen.Activate(false);
             }
 
+            screens.Remove(screen);
             screens.Add(screen);
         }
 

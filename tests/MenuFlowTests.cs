@@ -1,0 +1,403 @@
+/*
+ * The jobs of the menus between the title screen and a round (jobs 2-10 of jobs.md): the main
+ * menu, Exit, How to LASER, Credits, Unlock All Levels, player setup, controller select, level
+ * choice and game options, each driven through the running game from the title screen with the
+ * keys and buttons a player would press.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace FastFastLaserLaser3.Tests
+{
+    public class MenuFlowTests
+    {
+        [Fact]
+        public void MainMenuListsItsEntriesMovesTheSelectionWithWrapAndPlayOpensPlayerSetup()
+        {
+            using (GameHarness h = StartAtMainMenu())
+            {
+                MainMenuScreen menu = h.WaitFor<MainMenuScreen>();
+                Assert.Equal(new[] { "Play!", "How to LASER", "Credits", "Unlock All Levels", "Exit" }, EntryTexts(menu));
+
+                h.Press(Keys.Up);
+                Assert.Equal(4, Field<int>(menu, "selectedEntry"));
+                h.Press(Keys.Down);
+                h.Press(Keys.Down);
+                Assert.Equal(1, Field<int>(menu, "selectedEntry"));
+                h.Press(Keys.Up);
+
+                try
+                {
+                    SetTrialMode(false);
+                    h.Frames(1);
+                    Assert.Equal(new[] { "Play!", "How to LASER", "Credits", "Exit" }, EntryTexts(menu));
+                }
+                finally
+                {
+                    SetTrialMode(true);
+                }
+
+                h.Press(Keys.Enter);
+                Holder holder = h.WaitFor<Holder>();
+                Assert.True(menu.IsExiting);
+                Assert.Equal(0, holder.pageNumber);
+            }
+        }
+
+        [Fact]
+        public void ExitAsksFirstCancelKeepsTheMenuAndAcceptQuitsTheGame()
+        {
+            using (GameHarness h = StartAtMainMenu())
+            {
+                bool exiting = false;
+                h.Game.Exiting += (sender, e) => { exiting = true; e.Cancel = true; };
+
+                h.Press(Keys.Up);
+                h.Press(Keys.Enter);
+                MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(h.Top);
+                Assert.StartsWith("Are you sure you want to exit the game?", Field<string>(box, "message"));
+
+                h.Press(Keys.Escape);
+                h.Run(0.3);
+                Assert.Empty(h.Manager.GetScreens().OfType<MessageBoxScreen>());
+                Assert.IsType<MainMenuScreen>(h.Top);
+                Assert.False(exiting);
+
+                h.Press(Keys.Enter);
+                Assert.IsType<MessageBoxScreen>(h.Top);
+                h.Press(Keys.Enter);
+                Assert.True(exiting);
+            }
+        }
+
+        [Fact]
+        public void HowToLaserTurnsThroughThreePagesWithArrowsAndEscapeReturnsToTheMenu()
+        {
+            using (GameHarness h = StartAtMainMenu())
+            {
+                h.Press(Keys.Down);
+                h.Press(Keys.Enter);
+                HTPScreen howTo = Assert.IsType<HTPScreen>(h.Top);
+
+                h.Press(Keys.Left);
+                Assert.Equal(0, Field<int>(howTo, "pageNumber"));
+                h.Press(Keys.Right);
+                h.Press(Keys.Right);
+                h.Press(Keys.Right);
+                Assert.Equal(2, Field<int>(howTo, "pageNumber"));
+                h.Press(Keys.Left);
+                Assert.Equal(1, Field<int>(howTo, "pageNumber"));
+
+                h.Press(Keys.Escape);
+                Assert.DoesNotContain(howTo, h.Manager.GetScreens());
+                Assert.IsType<MainMenuScreen>(h.Top);
+            }
+        }
+
+        [Fact]
+        public void CreditsTurnThroughThreePagesWithThePadAndBReturnsToTheMenu()
+        {
+            using (GameHarness h = StartAtMainMenu())
+            {
+                h.Press(Keys.Down);
+                h.Press(Keys.Down);
+                h.Press(Keys.Enter);
+                CreditScreen credits = Assert.IsType<CreditScreen>(h.Top);
+
+                h.Press(Keys.None, Buttons.LeftThumbstickLeft);
+                Assert.Equal(0, Field<int>(credits, "pageNumber"));
+                h.Press(Keys.None, Buttons.LeftThumbstickRight);
+                h.Press(Keys.None, Buttons.LeftThumbstickRight);
+                h.Press(Keys.None, Buttons.LeftThumbstickRight);
+                Assert.Equal(2, Field<int>(credits, "pageNumber"));
+                h.Press(Keys.None, Buttons.LeftThumbstickLeft);
+                Assert.Equal(1, Field<int>(credits, "pageNumber"));
+
+                h.Press(Keys.None, Buttons.B);
+                Assert.DoesNotContain(credits, h.Manager.GetScreens());
+                Assert.IsType<MainMenuScreen>(h.Top);
+            }
+        }
+
+        [Fact]
+        public void UnlockAllLevelsAsksForSignInBuysNothingAndCloses()
+        {
+            using (GameHarness h = StartAtMainMenu())
+            {
+                h.Press(Keys.Up);
+                h.Press(Keys.Up);
+                TextWriter console = Console.Out;
+                StringWriter output = new StringWriter();
+                try
+                {
+                    Console.SetOut(output);
+                    h.Press(Keys.Enter);
+                }
+                finally
+                {
+                    Console.SetOut(console);
+                }
+
+                Assert.Contains("sign-in asked for 1 player(s)", output.ToString());
+                Assert.DoesNotContain("marketplace", output.ToString());
+                Assert.True(Guide.IsTrialMode);
+                Assert.Empty(h.Manager.GetScreens().OfType<UnlockScreen>());
+                Assert.Contains("Unlock All Levels", EntryTexts(Assert.IsType<MainMenuScreen>(h.Top)));
+            }
+        }
+
+        [Fact]
+        public void PlayerSetupGoesOnOnlyWithAHumanAndAnOpponentAndEscapeAsksBeforeTheMainMenu()
+        {
+            using (GameHarness h = StartAtPlayerSetup())
+            {
+                Holder holder = h.WaitFor<Holder>();
+                Assert.Equal(new[] { 1, 2, 2, 2 }, Rows(holder));
+
+                // Blue Off: no human.
+                h.Press(Keys.Left);
+                h.Press(Keys.Enter);
+                Assert.Equal(new[] { 0, 2, 2, 2 }, Rows(holder));
+                Assert.Empty(h.Manager.GetScreens().OfType<ControllerSelect>());
+
+                // Blue Human, then Green, Purple and Red Off (Up wraps, Right wraps Bot to Off):
+                // no opponent.
+                h.Press(Keys.Right);
+                for (int i = 0; i < 3; i++)
+                {
+                    h.Press(Keys.Up);
+                    h.Press(Keys.Right);
+                }
+                h.Press(Keys.Enter);
+                Assert.Equal(new[] { 1, 0, 0, 0 }, Rows(holder));
+                Assert.Empty(h.Manager.GetScreens().OfType<ControllerSelect>());
+                Assert.Equal(0, holder.pageNumber);
+
+                // Red Bot (Left wraps Off to Bot): one human and one opponent.
+                h.Press(Keys.Left);
+                Assert.Equal(new[] { 1, 2, 0, 0 }, Rows(holder));
+                h.Press(Keys.Enter);
+                Assert.IsType<ControllerSelect>(h.Top);
+                Assert.Equal(1, holder.pageNumber);
+
+                h.Press(Keys.Escape);
+                h.Press(Keys.Escape);
+                MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(h.Top);
+                Assert.StartsWith("Are you sure you want to go back to the menu?", Field<string>(box, "message"));
+                h.Press(Keys.Enter);
+                h.WaitFor<MainMenuScreen>();
+                Assert.Empty(h.Manager.GetScreens().OfType<Holder>());
+            }
+        }
+
+        [Fact]
+        public void ControllerSelectLetsEachHumanClaimADifferentPadAndEscapeGoesBackToSetup()
+        {
+            using (GameHarness h = StartAtPlayerSetup())
+            {
+                Holder holder = h.WaitFor<Holder>();
+                h.Press(Keys.Down);
+                h.Press(Keys.Left);
+                Assert.Equal(new[] { 1, 1, 2, 2 }, Rows(holder));
+
+                h.Press(Keys.Enter);
+                ControllerSelect select = Assert.IsType<ControllerSelect>(h.Top);
+                h.Press(Keys.Escape);
+                Assert.True(select.IsExiting);
+                Assert.Equal(0, holder.pageNumber);
+
+                h.Press(Keys.Enter);
+                select = Assert.IsType<ControllerSelect>(h.Top);
+                h.Press(Keys.Enter);
+                h.Press(Keys.Enter);
+                Assert.False(select.IsExiting);
+                h.Press(Keys.None, Buttons.A, PlayerIndex.Two);
+                Assert.True(select.IsExiting);
+                Assert.Equal(PlayerIndex.One, holder.player1Index);
+                Assert.Equal(PlayerIndex.Two, holder.player2Index);
+                Assert.Equal(1, holder.pageNumber);
+            }
+        }
+
+        [Fact]
+        public void LevelChoiceStaysOnMapOneInTrialModeWrapsOverFiveMapsWhenPaidAndEnterOpensOptions()
+        {
+            using (GameHarness h = StartAtPlayerSetup())
+            {
+                Holder holder = h.WaitFor<Holder>();
+                ClaimPads(h);
+                h.Press(Keys.Escape);
+                Assert.Equal(0, holder.pageNumber);
+                Assert.Same(holder, h.Top);
+
+                ClaimPads(h);
+                h.Press(Keys.Right);
+                h.Press(Keys.Left);
+                h.Press(Keys.Left);
+                Assert.Equal(0, Field<int>(holder, "level"));
+
+                try
+                {
+                    SetTrialMode(false);
+                    h.Press(Keys.Right);
+                    Assert.Equal(1, Field<int>(holder, "level"));
+                    h.Press(Keys.Left);
+                    h.Press(Keys.Left);
+                    Assert.Equal(4, Field<int>(holder, "level"));
+                    h.Press(Keys.Right);
+                    Assert.Equal(0, Field<int>(holder, "level"));
+                    h.Press(Keys.Left);
+                }
+                finally
+                {
+                    SetTrialMode(true);
+                }
+
+                h.Press(Keys.Enter);
+                GameOptionScreen options = h.WaitFor<GameOptionScreen>();
+                Assert.Equal(4, Field<int>(options, "level"));
+                Assert.True(holder.IsExiting);
+            }
+        }
+
+        [Fact]
+        public void GameOptionsChangeWithEnterCancelReturnsToLevelChoiceAndStartLoadsTheRound()
+        {
+            using (GameHarness h = StartAtPlayerSetup())
+            {
+                Holder holder = h.WaitFor<Holder>();
+                ClaimPads(h);
+                try
+                {
+                    SetTrialMode(false);
+                    h.Press(Keys.Right);
+                }
+                finally
+                {
+                    SetTrialMode(true);
+                }
+                h.Press(Keys.Enter);
+                h.WaitFor<GameOptionScreen>();
+                h.Run(0.6);
+                h.Press(Keys.Escape);
+                Assert.Same(holder, h.Top);
+                Assert.Equal(1, holder.pageNumber);
+
+                h.Press(Keys.Enter);
+                GameOptionScreen options = h.WaitFor<GameOptionScreen>();
+                Assert.Equal(new[] { "Lives: 3", "Points to Win: 6", "Fast Power-Up: On", "Laser Power-Up: On", "Shield Power-Up: On", "Start Game" }, EntryTexts(options));
+                h.Press(Keys.Enter);
+                h.Press(Keys.Down);
+                h.Press(Keys.Enter);
+                h.Press(Keys.Down);
+                h.Press(Keys.Down);
+                h.Press(Keys.Enter);
+                Assert.Equal(new[] { "Lives: 1", "Points to Win: 9", "Fast Power-Up: On", "Laser Power-Up: Off", "Shield Power-Up: On", "Start Game" }, EntryTexts(options));
+
+                h.Press(Keys.Down);
+                h.Press(Keys.Down);
+                h.Press(Keys.Enter);
+                GameplayScreen round = h.WaitFor<GameplayScreen>();
+                Assert.Contains(h.Manager.GetScreens(), s => s is BackgroundScreen);
+                Assert.Equal(1, Field<int>(round, "level"));
+                SpriteManager sprites = Field<SpriteManager>(round, "spriteManager");
+                Assert.Equal(new[] { true, false, false, false, false, true, true, true },
+                    new[] { sprites.BluePlayer, sprites.RedPlayer, sprites.PurplePlayer, sprites.GreenPlayer,
+                            sprites.BlueCom, sprites.RedCom, sprites.PurpleCom, sprites.GreenCom });
+                Assert.Equal(0, sprites.playerLives);
+                Assert.Equal(9, sprites.bestOf);
+                Assert.Equal(new[] { true, false, true }, new[] { sprites.fastPowerUpOn, sprites.LaserPowerUpOn, sprites.shieldPowerUpOn });
+                Grid map2 = new Grid(2, h.Game.Content, 1);
+                map2.makeGrid();
+                Assert.Equal(MapLayout(map2.getCells()), MapLayout(sprites.cells));
+            }
+        }
+
+        /// <summary>
+        /// Starts the game, waits out the title screen and presses Enter to open the main menu.
+        /// </summary>
+        static GameHarness StartAtMainMenu()
+        {
+            GameHarness h = new GameHarness();
+            h.Run(3.5);
+            h.Press(Keys.Enter);
+            h.WaitFor<MainMenuScreen>();
+            return h;
+        }
+
+        /// <summary>
+        /// Opens the main menu and picks Play! to reach the player setup (Holder page 0).
+        /// </summary>
+        static GameHarness StartAtPlayerSetup()
+        {
+            GameHarness h = StartAtMainMenu();
+            h.Press(Keys.Enter);
+            h.WaitFor<Holder>();
+            return h;
+        }
+
+        /// <summary>
+        /// From the player setup with one human, goes on and claims pad one with Enter, which
+        /// leaves the Holder on the level choice.
+        /// </summary>
+        static void ClaimPads(GameHarness h)
+        {
+            h.Press(Keys.Enter);
+            h.Press(Keys.Enter);
+            Assert.Equal(1, h.WaitFor<Holder>().pageNumber);
+        }
+
+        /// <summary>
+        /// Reads a private field, looking through the base classes.
+        /// </summary>
+        static T Field<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Sets the Xbox Live stand-in's trial state; callers restore it to true in a finally.
+        /// </summary>
+        static void SetTrialMode(bool trial)
+        {
+            typeof(Guide).GetField("isTrialMode", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, trial);
+        }
+
+        /// <summary>
+        /// The texts of a menu's entries, top first.
+        /// </summary>
+        static string[] EntryTexts(MenuScreen menu)
+        {
+            return Field<List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();
+        }
+
+        /// <summary>
+        /// The setup rows Blue, Red, Purple, Green: 0 Off, 1 Human, 2 Bot.
+        /// </summary>
+        static int[] Rows(Holder holder)
+        {
+            return new[] { holder.row0, holder.row1, holder.row2, holder.row3 };
+        }
+
+        /// <summary>
+        /// The walls and mirrors of a map, cell by cell.
+        /// </summary>
+        static string MapLayout(Cell[,] cells)
+        {
+            return string.Join("", cells.Cast<Cell>().Select(c => c.isAccessible ? (c.isReflective ? "/" : ".") : "#"));
+        }
+    }
+}
