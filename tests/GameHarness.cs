@@ -4,6 +4,7 @@
  */
 using System;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -34,6 +35,16 @@ namespace FastFastLaserLaser3.Tests
         {
             for (int i = 0; i < count; i++)
                 Game.RunOneFrame();
+        }
+
+        /// <summary>
+        /// Delivers queued SDL events (keys, pads) to MonoGame as Game.Run does every loop;
+        /// RunOneFrame alone does not.
+        /// </summary>
+        public void PumpEvents()
+        {
+            object platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+            platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(platform, null);
         }
 
         /// <summary>

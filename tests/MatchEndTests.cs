@@ -20,10 +20,12 @@ namespace FastFastLaserLaser3.Tests
     public class MatchEndTests
     {
         [Fact]
-        public void EscapeInARoundPausesItUnderThePauseMenuResumeGoesOnAndQuitReturnsToTheMainMenu()
+        public void EscapeOrUnpluggingThePadInUsePausesTheRoundResumeGoesOnAndQuitReturnsToTheMainMenu()
         {
             using (GameHarness h = new GameHarness())
+            using (VirtualPad pad = new VirtualPad())
             {
+                h.PumpEvents();
                 GameplayScreen round = StartRound(h, 3, 6, 0);
                 h.WaitFor<CountDownScreen>();
                 for (int i = 0; i < 600 && h.Top != round; i++)
@@ -40,8 +42,11 @@ namespace FastFastLaserLaser3.Tests
                 Assert.DoesNotContain(pause, h.Manager.GetScreens());
                 Assert.True(round.IsActive);
 
-                h.Press(Keys.Escape);
-                h.WaitFor<PauseMenuScreen>();
+                pad.Dispose();
+                h.PumpEvents();
+                h.Frames(2);
+                pause = h.WaitFor<PauseMenuScreen>();
+                Assert.Equal("Controller 1 disconnected", Field<string>(pause, "menuTitle"));
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
                 h.WaitFor<MainMenuScreen>();
