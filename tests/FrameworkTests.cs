@@ -62,7 +62,7 @@ namespace FastFastLaserLaser3.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MainMenuScreen menu = OpenMainMenu(h);
+                MainMenuScreen menu = h.OpenMainMenu();
                 bool trialMode = Guide.IsTrialMode;
                 try
                 {
@@ -74,9 +74,9 @@ namespace FastFastLaserLaser3.Tests
                     // Up from Play! wraps to Exit; leaving trial mode then removes Unlock All
                     // Levels above it, and Exit stays selected.
                     h.Press(Keys.Up);
-                    SetTrialMode(false);
+                    GameHarness.SetTrialMode(false);
                     h.Frames(1);
-                    Assert.DoesNotContain(Field<List<MenuEntry>>(menu, "menuEntries"), e => e.Text == "Unlock All Levels");
+                    Assert.DoesNotContain(GameHarness.Field<List<MenuEntry>>(menu, "menuEntries"), e => e.Text == "Unlock All Levels");
                     h.Press(Keys.Enter);
                     Assert.IsType<MessageBoxScreen>(h.Top);
                     h.Press(Keys.Escape);
@@ -88,7 +88,7 @@ namespace FastFastLaserLaser3.Tests
                 }
                 finally
                 {
-                    SetTrialMode(trialMode);
+                    GameHarness.SetTrialMode(trialMode);
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace FastFastLaserLaser3.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                MainMenuScreen menu = OpenMainMenu(h);
+                MainMenuScreen menu = h.OpenMainMenu();
                 h.Press(Keys.Escape);
                 Assert.IsType<MessageBoxScreen>(h.Top);
                 InputProbe beneath = new InputProbe();
@@ -156,23 +156,7 @@ namespace FastFastLaserLaser3.Tests
             }
         }
 
-        /// <summary>
-        /// Waits out the title and opens the main menu.
-        /// </summary>
-        private static MainMenuScreen OpenMainMenu(GameHarness h)
-        {
-            h.Run(3.5);
-            h.Press(Keys.Enter);
-            return h.WaitFor<MainMenuScreen>();
-        }
 
-        /// <summary>
-        /// Puts the Xbox Live stand-in in or out of trial mode.
-        /// </summary>
-        private static void SetTrialMode(bool trialMode)
-        {
-            typeof(Guide).GetField("isTrialMode", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, trialMode);
-        }
 
         /// <summary>
         /// A pad state with those buttons down.
@@ -182,19 +166,6 @@ namespace FastFastLaserLaser3.Tests
             return new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(buttons), new GamePadDPad());
         }
 
-        /// <summary>
-        /// Reads a private field of the object or of one of its base classes.
-        /// </summary>
-        private static T Field<T>(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
 
         /// <summary>
         /// A popup that counts the frames it is handed the input.

@@ -3,9 +3,11 @@
  * presses keys and pad buttons the way the ScreenManager hands input to its topmost active screen.
  */
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -98,6 +100,46 @@ namespace FastFastLaserLaser3.Tests
                     new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(button.Value), new GamePadDPad());
             Top.HandleInput(new GameTime(), input);
             Frames(2);
+        }
+
+        /// <summary>
+        /// Waits out the title screen and presses Enter to open the main menu.
+        /// </summary>
+        internal MainMenuScreen OpenMainMenu()
+        {
+            Run(3.5);
+            Press(Keys.Enter);
+            return WaitFor<MainMenuScreen>();
+        }
+
+        /// <summary>
+        /// Reads a field that no public member tells, looking through the base classes.
+        /// </summary>
+        public static T Field<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// The texts of a menu's entries, top first.
+        /// </summary>
+        internal static string[] EntryTexts(MenuScreen menu)
+        {
+            return Field<List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Puts the Xbox Live stand-in in or out of trial mode; callers put it back in a finally.
+        /// </summary>
+        public static void SetTrialMode(bool trialMode)
+        {
+            typeof(Guide).GetField("isTrialMode", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, trialMode);
         }
 
         public string Describe()

@@ -33,7 +33,7 @@ namespace FastFastLaserLaser3.Tests
 
                 h.Press(Keys.Escape);
                 PauseMenuScreen pause = h.WaitFor<PauseMenuScreen>();
-                Assert.Equal("Paused", Field<string>(pause, "menuTitle"));
+                Assert.Equal("Paused", GameHarness.Field<string>(pause, "menuTitle"));
                 Assert.NotEqual(ScreenState.Hidden, round.ScreenState);
                 Assert.False(round.IsActive);
 
@@ -46,7 +46,7 @@ namespace FastFastLaserLaser3.Tests
                 h.PumpEvents();
                 h.Frames(2);
                 pause = h.WaitFor<PauseMenuScreen>();
-                Assert.Equal("Controller 1 disconnected", Field<string>(pause, "menuTitle"));
+                Assert.Equal("Controller 1 disconnected", GameHarness.Field<string>(pause, "menuTitle"));
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
                 h.WaitFor<MainMenuScreen>();
@@ -65,28 +65,28 @@ namespace FastFastLaserLaser3.Tests
                 {
                     // Out of trial mode the level choice can pick Map 2, so that "the same level"
                     // is not just the first one.
-                    SetTrialMode(false);
+                    GameHarness.SetTrialMode(false);
                     GameplayScreen round = StartRound(h, 1, 6, 1);
-                    SpriteManager s = Field<SpriteManager>(round, "spriteManager");
+                    SpriteManager s = GameHarness.Field<SpriteManager>(round, "spriteManager");
 
                     WinScreen win = EndRound(h, round);
-                    Assert.Equal(new[] { "Next Match", "Return to Main Menu" }, Entries(win));
-                    Assert.Equal("Player 1", Field<string>(win, "Splayer1Points"));
-                    Assert.Equal("Bot 2", Field<string>(win, "Splayer2Points"));
-                    Assert.Equal(3, Field<int>(win, "player1Points"));
-                    Assert.Equal(1, Field<int>(win, "playerOnePlace"));
+                    Assert.Equal(new[] { "Next Match", "Return to Main Menu" }, GameHarness.EntryTexts(win));
+                    Assert.Equal("Player 1", GameHarness.Field<string>(win, "Splayer1Points"));
+                    Assert.Equal("Bot 2", GameHarness.Field<string>(win, "Splayer2Points"));
+                    Assert.Equal(3, GameHarness.Field<int>(win, "player1Points"));
+                    Assert.Equal(1, GameHarness.Field<int>(win, "playerOnePlace"));
 
                     h.Press(Keys.Enter);
                     GameplayScreen next = h.WaitFor<GameplayScreen>();
                     Assert.NotSame(round, next);
-                    Assert.Equal(1, Field<int>(next, "level"));
+                    Assert.Equal(1, GameHarness.Field<int>(next, "level"));
                     Assert.True(s.BluePlayer && s.RedCom && s.PurpleCom && s.GreenCom);
                     Assert.Same(s.playerBlue, s.HumanList.Single());
                     Assert.Equal(4, s.playerList.Count);
 
                     win = EndRound(h, next);
                     Assert.Equal(6, s.player1Points);
-                    Assert.Equal(new[] { "Rematch", "Return to Main Menu", "Choose a different level" }, Entries(win));
+                    Assert.Equal(new[] { "Rematch", "Return to Main Menu", "Choose a different level" }, GameHarness.EntryTexts(win));
 
                     // The placeholder songs last half a second; repeating them keeps a started
                     // song playing as a real one would. The win screen's own song starts after 3 s.
@@ -103,7 +103,7 @@ namespace FastFastLaserLaser3.Tests
                 finally
                 {
                     MediaPlayer.IsRepeating = false;
-                    SetTrialMode(trialMode);
+                    GameHarness.SetTrialMode(trialMode);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace FastFastLaserLaser3.Tests
             using (GameHarness h = new GameHarness())
             {
                 GameplayScreen round = StartRound(h, 1, 3, 0);
-                SpriteManager s = Field<SpriteManager>(round, "spriteManager");
+                SpriteManager s = GameHarness.Field<SpriteManager>(round, "spriteManager");
 
                 EndRound(h, round);
                 h.Press(Keys.Enter);
@@ -123,7 +123,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.Equal(0, s.player1Points + s.player2Points + s.player3Points + s.player4Points);
 
                 WinScreen win = EndRound(h, rematch);
-                Assert.Equal("Choose a different level", Entries(win)[2]);
+                Assert.Equal("Choose a different level", GameHarness.EntryTexts(win)[2]);
                 h.Press(Keys.Down);
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
@@ -131,7 +131,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.Equal(1, holder.pageNumber);
                 Assert.Equal(new[] { 1, 2, 2, 2 }, new[] { holder.row0, holder.row1, holder.row2, holder.row3 });
                 Assert.Equal(PlayerIndex.One, holder.player1Index);
-                Assert.Equal(0, Field<int>(holder, "level"));
+                Assert.Equal(0, GameHarness.Field<int>(holder, "level"));
 
                 // The five map placeholders are alike, so Map 1 is painted to tell it apart.
                 Texture2D map1 = h.Game.Content.Load<Texture2D>("Map 1");
@@ -156,9 +156,7 @@ namespace FastFastLaserLaser3.Tests
         /// </summary>
         private static GameplayScreen StartRound(GameHarness h, int lives, int pointsToWin, int level)
         {
-            h.Run(3.5);
-            h.Press(Keys.Enter);
-            h.WaitFor<MainMenuScreen>();
+            h.OpenMainMenu();
             h.Press(Keys.Enter);
             h.WaitFor<Holder>();
             h.Press(Keys.Enter);
@@ -167,7 +165,7 @@ namespace FastFastLaserLaser3.Tests
             for (int i = 0; i < level; i++)
                 h.Press(Keys.Right);
             h.Press(Keys.Enter);
-            List<MenuEntry> options = Field<List<MenuEntry>>(h.WaitFor<GameOptionScreen>(), "menuEntries");
+            List<MenuEntry> options = GameHarness.Field<List<MenuEntry>>(h.WaitFor<GameOptionScreen>(), "menuEntries");
             while (options[0].Text != "Lives: " + lives)
                 h.Press(Keys.Enter);
             h.Press(Keys.Down);
@@ -184,41 +182,14 @@ namespace FastFastLaserLaser3.Tests
         /// </summary>
         private static WinScreen EndRound(GameHarness h, GameplayScreen round)
         {
-            foreach (UserControlledSprite bot in Field<SpriteManager>(round, "spriteManager").playerList.Where(p => !p.isHuman))
+            foreach (UserControlledSprite bot in GameHarness.Field<SpriteManager>(round, "spriteManager").playerList.Where(p => !p.isHuman))
                 bot.toggleisAlive();
             WinScreen win = h.WaitFor<WinScreen>(3000);
             h.Frames(1);
             return win;
         }
 
-        /// <summary>
-        /// The texts of a menu's entries, top first.
-        /// </summary>
-        private static string[] Entries(MenuScreen menu)
-        {
-            return Field<List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();
-        }
 
-        /// <summary>
-        /// Puts the Xbox Live stand-in in or out of trial mode.
-        /// </summary>
-        private static void SetTrialMode(bool trialMode)
-        {
-            typeof(Guide).GetField("isTrialMode", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, trialMode);
-        }
 
-        /// <summary>
-        /// Reads a private field of the object or of one of its base classes.
-        /// </summary>
-        private static T Field<T>(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
     }
 }

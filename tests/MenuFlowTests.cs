@@ -24,24 +24,24 @@ namespace FastFastLaserLaser3.Tests
             using (GameHarness h = StartAtMainMenu())
             {
                 MainMenuScreen menu = h.WaitFor<MainMenuScreen>();
-                Assert.Equal(new[] { "Play!", "How to LASER", "Credits", "Unlock All Levels", "Exit" }, EntryTexts(menu));
+                Assert.Equal(new[] { "Play!", "How to LASER", "Credits", "Unlock All Levels", "Exit" }, GameHarness.EntryTexts(menu));
 
                 h.Press(Keys.Up);
-                Assert.Equal(4, Field<int>(menu, "selectedEntry"));
+                Assert.Equal(4, GameHarness.Field<int>(menu, "selectedEntry"));
                 h.Press(Keys.Down);
                 h.Press(Keys.Down);
-                Assert.Equal(1, Field<int>(menu, "selectedEntry"));
+                Assert.Equal(1, GameHarness.Field<int>(menu, "selectedEntry"));
                 h.Press(Keys.Up);
 
                 try
                 {
-                    SetTrialMode(false);
+                    GameHarness.SetTrialMode(false);
                     h.Frames(1);
-                    Assert.Equal(new[] { "Play!", "How to LASER", "Credits", "Exit" }, EntryTexts(menu));
+                    Assert.Equal(new[] { "Play!", "How to LASER", "Credits", "Exit" }, GameHarness.EntryTexts(menu));
                 }
                 finally
                 {
-                    SetTrialMode(true);
+                    GameHarness.SetTrialMode(true);
                 }
 
                 h.Press(Keys.Enter);
@@ -62,7 +62,7 @@ namespace FastFastLaserLaser3.Tests
                 h.Press(Keys.Up);
                 h.Press(Keys.Enter);
                 MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(h.Top);
-                Assert.StartsWith("Are you sure you want to exit the game?", Field<string>(box, "message"));
+                Assert.StartsWith("Are you sure you want to exit the game?", GameHarness.Field<string>(box, "message"));
 
                 h.Press(Keys.Escape);
                 h.Run(0.3);
@@ -87,13 +87,13 @@ namespace FastFastLaserLaser3.Tests
                 HTPScreen howTo = Assert.IsType<HTPScreen>(h.Top);
 
                 h.Press(Keys.Left);
-                Assert.Equal(0, Field<int>(howTo, "pageNumber"));
+                Assert.Equal(0, GameHarness.Field<int>(howTo, "pageNumber"));
                 h.Press(Keys.Right);
                 h.Press(Keys.Right);
                 h.Press(Keys.Right);
-                Assert.Equal(2, Field<int>(howTo, "pageNumber"));
+                Assert.Equal(2, GameHarness.Field<int>(howTo, "pageNumber"));
                 h.Press(Keys.Left);
-                Assert.Equal(1, Field<int>(howTo, "pageNumber"));
+                Assert.Equal(1, GameHarness.Field<int>(howTo, "pageNumber"));
 
                 h.Press(Keys.Escape);
                 Assert.DoesNotContain(howTo, h.Manager.GetScreens());
@@ -112,13 +112,13 @@ namespace FastFastLaserLaser3.Tests
                 CreditScreen credits = Assert.IsType<CreditScreen>(h.Top);
 
                 h.Press(Keys.None, Buttons.LeftThumbstickLeft);
-                Assert.Equal(0, Field<int>(credits, "pageNumber"));
+                Assert.Equal(0, GameHarness.Field<int>(credits, "pageNumber"));
                 h.Press(Keys.None, Buttons.LeftThumbstickRight);
                 h.Press(Keys.None, Buttons.LeftThumbstickRight);
                 h.Press(Keys.None, Buttons.LeftThumbstickRight);
-                Assert.Equal(2, Field<int>(credits, "pageNumber"));
+                Assert.Equal(2, GameHarness.Field<int>(credits, "pageNumber"));
                 h.Press(Keys.None, Buttons.LeftThumbstickLeft);
-                Assert.Equal(1, Field<int>(credits, "pageNumber"));
+                Assert.Equal(1, GameHarness.Field<int>(credits, "pageNumber"));
 
                 h.Press(Keys.None, Buttons.B);
                 Assert.DoesNotContain(credits, h.Manager.GetScreens());
@@ -149,7 +149,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.DoesNotContain("marketplace", output.ToString());
                 Assert.True(Guide.IsTrialMode);
                 Assert.Empty(h.Manager.GetScreens().OfType<UnlockScreen>());
-                Assert.Contains("Unlock All Levels", EntryTexts(Assert.IsType<MainMenuScreen>(h.Top)));
+                Assert.Contains("Unlock All Levels", GameHarness.EntryTexts(Assert.IsType<MainMenuScreen>(h.Top)));
             }
         }
 
@@ -190,7 +190,7 @@ namespace FastFastLaserLaser3.Tests
                 h.Press(Keys.Escape);
                 h.Press(Keys.Escape);
                 MessageBoxScreen box = Assert.IsType<MessageBoxScreen>(h.Top);
-                Assert.StartsWith("Are you sure you want to go back to the menu?", Field<string>(box, "message"));
+                Assert.StartsWith("Are you sure you want to go back to the menu?", GameHarness.Field<string>(box, "message"));
                 h.Press(Keys.Enter);
                 h.WaitFor<MainMenuScreen>();
                 Assert.Empty(h.Manager.GetScreens().OfType<Holder>());
@@ -241,28 +241,28 @@ namespace FastFastLaserLaser3.Tests
                 h.Press(Keys.Right);
                 h.Press(Keys.Left);
                 h.Press(Keys.Left);
-                Assert.Equal(0, Field<int>(holder, "level"));
+                Assert.Equal(0, GameHarness.Field<int>(holder, "level"));
 
                 try
                 {
-                    SetTrialMode(false);
+                    GameHarness.SetTrialMode(false);
                     h.Press(Keys.Right);
-                    Assert.Equal(1, Field<int>(holder, "level"));
+                    Assert.Equal(1, GameHarness.Field<int>(holder, "level"));
                     h.Press(Keys.Left);
                     h.Press(Keys.Left);
-                    Assert.Equal(4, Field<int>(holder, "level"));
+                    Assert.Equal(4, GameHarness.Field<int>(holder, "level"));
                     h.Press(Keys.Right);
-                    Assert.Equal(0, Field<int>(holder, "level"));
+                    Assert.Equal(0, GameHarness.Field<int>(holder, "level"));
                     h.Press(Keys.Left);
                 }
                 finally
                 {
-                    SetTrialMode(true);
+                    GameHarness.SetTrialMode(true);
                 }
 
                 h.Press(Keys.Enter);
                 GameOptionScreen options = h.WaitFor<GameOptionScreen>();
-                Assert.Equal(4, Field<int>(options, "level"));
+                Assert.Equal(4, GameHarness.Field<int>(options, "level"));
                 Assert.True(holder.IsExiting);
             }
         }
@@ -276,12 +276,12 @@ namespace FastFastLaserLaser3.Tests
                 ClaimPads(h);
                 try
                 {
-                    SetTrialMode(false);
+                    GameHarness.SetTrialMode(false);
                     h.Press(Keys.Right);
                 }
                 finally
                 {
-                    SetTrialMode(true);
+                    GameHarness.SetTrialMode(true);
                 }
                 h.Press(Keys.Enter);
                 h.WaitFor<GameOptionScreen>();
@@ -292,22 +292,22 @@ namespace FastFastLaserLaser3.Tests
 
                 h.Press(Keys.Enter);
                 GameOptionScreen options = h.WaitFor<GameOptionScreen>();
-                Assert.Equal(new[] { "Lives: 3", "Points to Win: 6", "Fast Power-Up: On", "Laser Power-Up: On", "Shield Power-Up: On", "Start Game" }, EntryTexts(options));
+                Assert.Equal(new[] { "Lives: 3", "Points to Win: 6", "Fast Power-Up: On", "Laser Power-Up: On", "Shield Power-Up: On", "Start Game" }, GameHarness.EntryTexts(options));
                 h.Press(Keys.Enter);
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
                 h.Press(Keys.Down);
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
-                Assert.Equal(new[] { "Lives: 1", "Points to Win: 9", "Fast Power-Up: On", "Laser Power-Up: Off", "Shield Power-Up: On", "Start Game" }, EntryTexts(options));
+                Assert.Equal(new[] { "Lives: 1", "Points to Win: 9", "Fast Power-Up: On", "Laser Power-Up: Off", "Shield Power-Up: On", "Start Game" }, GameHarness.EntryTexts(options));
 
                 h.Press(Keys.Down);
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
                 GameplayScreen round = h.WaitFor<GameplayScreen>();
                 Assert.Contains(h.Manager.GetScreens(), s => s is BackgroundScreen);
-                Assert.Equal(1, Field<int>(round, "level"));
-                SpriteManager sprites = Field<SpriteManager>(round, "spriteManager");
+                Assert.Equal(1, GameHarness.Field<int>(round, "level"));
+                SpriteManager sprites = GameHarness.Field<SpriteManager>(round, "spriteManager");
                 Assert.Equal(new[] { true, false, false, false, false, true, true, true },
                     new[] { sprites.BluePlayer, sprites.RedPlayer, sprites.PurplePlayer, sprites.GreenPlayer,
                             sprites.BlueCom, sprites.RedCom, sprites.PurpleCom, sprites.GreenCom });
@@ -326,9 +326,7 @@ namespace FastFastLaserLaser3.Tests
         static GameHarness StartAtMainMenu()
         {
             GameHarness h = new GameHarness();
-            h.Run(3.5);
-            h.Press(Keys.Enter);
-            h.WaitFor<MainMenuScreen>();
+            h.OpenMainMenu();
             return h;
         }
 
@@ -354,35 +352,8 @@ namespace FastFastLaserLaser3.Tests
             Assert.Equal(1, h.WaitFor<Holder>().pageNumber);
         }
 
-        /// <summary>
-        /// Reads a private field, looking through the base classes.
-        /// </summary>
-        static T Field<T>(object target, string name)
-        {
-            for (Type type = target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null)
-                    return (T)field.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
 
-        /// <summary>
-        /// Sets the Xbox Live stand-in's trial state; callers restore it to true in a finally.
-        /// </summary>
-        static void SetTrialMode(bool trial)
-        {
-            typeof(Guide).GetField("isTrialMode", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, trial);
-        }
 
-        /// <summary>
-        /// The texts of a menu's entries, top first.
-        /// </summary>
-        static string[] EntryTexts(MenuScreen menu)
-        {
-            return Field<List<MenuEntry>>(menu, "menuEntries").Select(e => e.Text).ToArray();
-        }
 
         /// <summary>
         /// The setup rows Blue, Red, Purple, Green: 0 Off, 1 Human, 2 Bot.

@@ -53,7 +53,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.NotEqual(frozenBot, round.playerRed.position);
 
                 // Badge, laser meter and lives for each colour; the colours left Off are grey.
-                List<HudItem> hud = Field<List<HudItem>>(round, "TotalHudList");
+                List<HudItem> hud = GameHarness.Field<List<HudItem>>(round, "TotalHudList");
                 Assert.Equal(12, hud.Count);
                 Assert.Equal(new[] { 3, 4 }, hud.Where(item => item.greyFlag).Select(item => item.playerIDa).Distinct().OrderBy(id => id));
             }
@@ -149,7 +149,7 @@ namespace FastFastLaserLaser3.Tests
             using (GameHarness h = new GameHarness())
             {
                 SpriteManager round = BuildRound(h, 1, 1, true);
-                Dictionary<string, Texture2D> table = Field<Dictionary<string, Texture2D>>(round, "hashtablewannabe");
+                Dictionary<string, Texture2D> table = GameHarness.Field<Dictionary<string, Texture2D>>(round, "hashtablewannabe");
 
                 // Descriptor 0 is a player's badge, which stays at phase 0; 1 the laser meter and
                 // 2 the lives, each phase 0 to 3.
@@ -172,7 +172,7 @@ namespace FastFastLaserLaser3.Tests
                 // Red's only life goes: its HUD turns grey and is drawn from the table.
                 round.playerRed.toggleisAlive();
                 Step(round, 2, true);
-                List<HudItem> redHud = Field<List<HudItem>>(round, "TotalHudList").Where(item => item.playerIDa == 2).ToList();
+                List<HudItem> redHud = GameHarness.Field<List<HudItem>>(round, "TotalHudList").Where(item => item.playerIDa == 2).ToList();
                 Assert.Equal(3, redHud.Count);
                 Assert.All(redHud, item => Assert.StartsWith("grey", item.textureString));
             }
@@ -234,12 +234,12 @@ namespace FastFastLaserLaser3.Tests
                 round = BuildRound(h, 1, 3, false);
                 round.fastPowerUpOn = round.LaserPowerUpOn = round.shieldPowerUpOn = true;
                 Step(round, 930, false);
-                Assert.Empty(Field<List<PowerUp>>(round, "PowerUpList"));
+                Assert.Empty(GameHarness.Field<List<PowerUp>>(round, "PowerUpList"));
                 round.Restart();
                 round.Initialize();
                 round.iHateThis();
                 Step(round, 120, false);
-                Assert.Empty(Field<List<PowerUp>>(round, "PowerUpList"));
+                Assert.Empty(GameHarness.Field<List<PowerUp>>(round, "PowerUpList"));
             }
         }
 
@@ -277,7 +277,7 @@ namespace FastFastLaserLaser3.Tests
         {
             // What the title screen does on Enter after its three seconds.
             StartScreen title = h.Manager.GetScreens().OfType<StartScreen>().Single();
-            h.Manager.AddScreen(new MainMenuScreen(h.Game, Field<SpriteManager>(title, "spriteManager"), true), null);
+            h.Manager.AddScreen(new MainMenuScreen(h.Game, GameHarness.Field<SpriteManager>(title, "spriteManager"), true), null);
             title.ExitScreen();
 
             // Play!; the setup starts at Blue Human and three Bots: Purple and Green go Off.
@@ -296,7 +296,7 @@ namespace FastFastLaserLaser3.Tests
             // Enter on Lives steps it 3, 1, 2, 3; then down to Start Game.
             Tap(h, Enumerable.Repeat(Keys.Enter, lives % 3).Concat(Enumerable.Repeat(Keys.Down, 5)).Append(Keys.Enter).ToArray());
             Assert.True(options.IsExiting);
-            return Field<SpriteManager>(h.WaitFor<GameplayScreen>(), "spriteManager");
+            return GameHarness.Field<SpriteManager>(h.WaitFor<GameplayScreen>(), "spriteManager");
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace FastFastLaserLaser3.Tests
         /// </summary>
         static SpriteManager BuildRound(GameHarness h, int map, int lives, bool redBot)
         {
-            SpriteManager title = Field<SpriteManager>(h.Manager.GetScreens().OfType<StartScreen>().Single(), "spriteManager");
+            SpriteManager title = GameHarness.Field<SpriteManager>(h.Manager.GetScreens().OfType<StartScreen>().Single(), "spriteManager");
             SpriteManager round = new SpriteManager(h.Game, title.falafel, title.SpriteScale, title.scaler);
             round.PlayerRestart();
             round.BluePlayer = true;
@@ -468,13 +468,6 @@ namespace FastFastLaserLaser3.Tests
             Assert.Equal(down, Keyboard.GetState().IsKeyDown(key));
         }
 
-        /// <summary>
-        /// Reads a private field that no public member tells.
-        /// </summary>
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
 
         #endregion
     }
