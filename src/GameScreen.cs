@@ -50,7 +50,6 @@ namespace FastFastLaserLaser3
         public float TransitionPosition
         {
             get { return transitionPosition; }
-            protected set { transitionPosition = value; }
         }
 
         float transitionPosition = 1;
@@ -66,7 +65,6 @@ namespace FastFastLaserLaser3
         public ScreenState ScreenState
         {
             get { return screenState; }
-            protected set { screenState = value; }
         }
 
         ScreenState screenState = ScreenState.TransitionOn;
