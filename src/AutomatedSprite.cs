@@ -28,9 +28,8 @@ namespace FastFastLaserLaser3
         }
 
         /// <summary>
-        /// Laser form, forwarded to the matching Sprite constructor. That constructor keeps only
-        /// the texture, position, speed, move and frameSize, leaving collisionOffset, currentFrame,
-        /// sheetSize and millisecondsPerFrame at 0.
+        /// Laser form, forwarded to the matching Sprite constructor. That constructor keeps every
+        /// field but collisionOffset, which stays 0.
         /// </summary>
         public AutomatedSprite(Texture2D textureImage, Vector2 position, Vector2 speed, string move,
             Point frameSize, int collisionOffset, Point currentFrame, Point sheetSize,

@@ -1,9 +1,10 @@
 /*
  * Draws the menu background as a fixed back starfield under two repeating layers that scroll left
  * at different speeds, and can start the title song once. The constructor chosen sets the mode: f
- * makes Activate skip loading, and the three-argument form preloads the song for the first Update
- * to play. Activate seeds each scrolling layer as two copies, Update moves and wraps them every
- * frame, and Draw stretches each texture over a viewport-sized rectangle at those offsets.
+ * makes Activate load through the game's shared ContentManager, and the three-argument form
+ * preloads the song for the first Update to play. Activate seeds each scrolling layer as two
+ * copies, Update moves and wraps them every frame, and Draw stretches each texture over a
+ * viewport-sized rectangle at those offsets.
  */
 using System;
 using Microsoft.Xna.Framework;
@@ -51,8 +52,8 @@ namespace FastFastLaserLaser3
             }
 
             /// <summary>
-            /// When true, Activate loads nothing and Unload falls back to the game's shared
-            /// ContentManager.
+            /// When true, Activate loads through the game's shared ContentManager, which Unload
+            /// then unloads.
             /// </summary>
             bool flag = false;
 
@@ -87,12 +88,13 @@ namespace FastFastLaserLaser3
             /// </summary>
             public override void Activate(bool instancePreserved)
             {
-                // Loading happens only for a fresh instance and only when flag is false; a
-                // preserved instance keeps its textures and current scroll offsets.
-                if (!instancePreserved && !flag)
+                // Loading happens only for a fresh instance, through the game's shared
+                // ContentManager when flag is true; a preserved instance keeps its textures and
+                // current scroll offsets.
+                if (!instancePreserved)
                 {
                     if (content == null)
-                        content = new ContentManager(ScreenManager.Game.Services, "Content");
+                        content = flag ? MainGame.Content : new ContentManager(ScreenManager.Game.Services, "Content");
 
                     backgroundTexture = content.Load<Texture2D>("starfield_back");
                     background2 = content.Load<Texture2D>("starfield_mid");

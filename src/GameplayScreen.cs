@@ -479,6 +479,8 @@ namespace FastFastLaserLaser3
             Rectangle background = new Rectangle(0, 0, 1920, 1080);
             spriteBatch.End();
          
+            spriteManager.Draw(gameTime);
+
             // If the game is transitioning on or off, fade it out to black.
             if (TransitionPosition > 0 || pauseAlpha > 0)
             {
@@ -489,8 +491,6 @@ namespace FastFastLaserLaser3
 
                 ScreenManager.FadeBackBufferToBlack(alpha);
             }
-
-            spriteManager.Draw(gameTime);
         }
 
 

@@ -192,6 +192,7 @@ namespace FastFastLaserLaser3
             else
                 row3 = 0;
            pageNumber = 1;
+           shadowPointer = level;
             Font1 = game.Content.Load<SpriteFont>("SpriteFont1");
             background = game.Content.Load<Texture2D>("finalplayerselect_back (1)");
             blueSelect = game.Content.Load<Texture2D>("blueSelector");
@@ -302,6 +303,7 @@ namespace FastFastLaserLaser3
             else
                 row3 = 0;
             pageNumber = 1;
+            shadowPointer = level;
             Font1 = game.Content.Load<SpriteFont>("SpriteFont1");
             background = game.Content.Load<Texture2D>("finalplayerselect_back (1)");
             blueSelect = game.Content.Load<Texture2D>("blueSelector");
@@ -384,13 +386,13 @@ namespace FastFastLaserLaser3
         }
         void comLevelSelected(object sender, PlayerIndexEventArgs e)
         {
-            comLevel = (comLevel + 1) % 3 + 1;
+            comLevel = comLevel % 3 + 1;
 
             SetMenuEntryText();
         }
         void numPlayersSelected(object sender, PlayerIndexEventArgs e)
         {
-            numPlayers = (numPlayers + 1) % 4 + 1;
+            numPlayers = numPlayers % 4 + 1;
             S.numPlayers = numPlayers;
 
 
@@ -499,7 +501,7 @@ namespace FastFastLaserLaser3
                     {
                             this.ScreenManager.AddScreen(new ControllerSelect(game, S, this, numPlayers), null);
                             pageNumber++;
-                            shadowPointer = 0;
+                            shadowPointer = level;
                             menuAcceptSound.Play();
                     }
                 }

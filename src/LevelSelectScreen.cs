@@ -83,9 +83,8 @@ namespace FastFastLaserLaser3
                 string levelString = "Level :" + index;
                 MessageBoxScreen levelbox = new MessageBoxScreen(levelString);
 
-                // LevelBoxAccepted runs here, when the handler is subscribed, not when the box is
-                // accepted. It returns null, so no handler is attached.
-                levelbox.Accepted += LevelBoxAccepted(levelbox);
+                // LevelBoxAccepted runs when the box is accepted.
+                levelbox.Accepted += (acceptedBox, acceptedArgs) => LevelBoxAccepted(levelbox);
                 ScreenManager.AddScreen(levelbox, ControllingPlayer);
 
         }

@@ -17,7 +17,7 @@ namespace FastFastLaserLaser3
             SpriteManager spriteManager;
             /// <summary>
             /// Assigned only by the four-argument constructor; both quit handlers call ExitScreen
-            /// on it.
+            /// on it when it is set.
             /// </summary>
             GameScreen previousScreen;
             TimeSpan countdownTimer;
@@ -69,7 +69,7 @@ namespace FastFastLaserLaser3
                 // The paused game screen is told to exit before loading begins; the new
                 // BackgroundScreen uses the one-argument constructor, so it loads its starfield
                 // textures and plays no song.
-                previousScreen.ExitScreen();
+                previousScreen?.ExitScreen();
                 LoadingScreen.Load(ScreenManager, false, null,
                     new BackgroundScreen(MainGame),
                     new MainMenuScreen(MainGame, spriteManager));
@@ -84,7 +84,7 @@ namespace FastFastLaserLaser3
             {
                 // Same steps as choosing Quit: exit the game screen, then load the background and
                 // main menu.
-                previousScreen.ExitScreen();
+                previousScreen?.ExitScreen();
                 LoadingScreen.Load(ScreenManager, false, null,
                     new BackgroundScreen(MainGame),
                     new MainMenuScreen(MainGame, spriteManager));

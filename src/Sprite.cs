@@ -132,6 +132,10 @@ namespace FastFastLaserLaser3
             this.speed = speed;
         }
 
+        /// <summary>
+        /// collisionOffset is not kept: SpriteManager centres a laser turning at a mirror by half
+        /// its collision box's height, which it takes to be the whole frame.
+        /// </summary>
         public Sprite(Texture2D textureImage, Vector2 position, Vector2 speed, string mov, Point framesize,
             int collisionOffset, Point currentFrame, Point sheetSize, int millisecondsPerFrame)
         {
@@ -140,6 +144,9 @@ namespace FastFastLaserLaser3
             this.speed = speed;
             this.move = mov;
             this.frameSize = framesize;
+            this.currentFrame = currentFrame;
+            this.sheetSize = sheetSize;
+            this.millisecondsPerFrame = millisecondsPerFrame;
         }
 
         /// <summary>

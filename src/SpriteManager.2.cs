@@ -276,7 +276,7 @@ namespace FastFastLaserLaser3
                     if (fastPowerUpOn || LaserPowerUpOn || shieldPowerUpOn)
                     {
                         int powerUpSelect = randomNum.Next(0, 3);
-                        Texture2D powertexture2 = new Texture2D(falafel.GraphicsDevice, 1, 1);
+                        Texture2D powertexture2 = null;
                         while (powerUpSelect == 3)
                         {
                             powerUpSelect = randomNum.Next(0, 3);

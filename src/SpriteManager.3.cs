@@ -553,7 +553,7 @@ namespace FastFastLaserLaser3
                 {
                     int powerType = randomNum.Next(0, 3);
                     int randomCell = randomNum.Next(0, PowerUpGeneratorList.Count);
-                    Texture2D texture = new Texture2D(falafel.GraphicsDevice, 1, 1);
+                    Texture2D texture = null;
 
                     while (powerType == 3)
                     {
@@ -615,14 +615,15 @@ namespace FastFastLaserLaser3
                             break;
                     }
                     Vector2 pos = new Vector2(playArea.Left, playArea.Top);
-                    for (int i = 0; i < PowerUpGeneratorList.Count; i++)
+                    // Two laps, so a taken cell near the end passes the search on to the first cells.
+                    for (int i = 0; i < PowerUpGeneratorList.Count * 2; i++)
                     {
                         if (i == randomCell)
                         {
-                            if (PowerUpGeneratorList.ElementAt(i).isOpenForPowerUp)
+                            if (PowerUpGeneratorList.ElementAt(i % PowerUpGeneratorList.Count).isOpenForPowerUp)
                             {
-                                pos = PowerUpGeneratorList.ElementAt(i).position - new Vector2(15, 30);
-                                PowerUpGeneratorList.ElementAt(i).isOpenForPowerUp = false;
+                                pos = PowerUpGeneratorList.ElementAt(i % PowerUpGeneratorList.Count).position - new Vector2(15, 30);
+                                PowerUpGeneratorList.ElementAt(i % PowerUpGeneratorList.Count).isOpenForPowerUp = false;
                                 break;
                             }
                             else
@@ -2416,22 +2417,22 @@ namespace FastFastLaserLaser3
                                 {
                                     case 1:
                                         player.textureImage = playerBlueright;
-                                        player.sheetSize = new Point(1, 0);
+                                        player.sheetSize = new Point(3, 0);
                                         player.currentFrame = new Point(0, 0);
                                         break;
                                     case 2:
                                         player.textureImage = playerRedright;
-                                        player.sheetSize = new Point(1, 0);
+                                        player.sheetSize = new Point(3, 0);
                                         player.currentFrame = new Point(0, 0);
                                         break;
                                     case 3:
                                         player.textureImage = playerPurpleright;
-                                        player.sheetSize = new Point(1, 0);
+                                        player.sheetSize = new Point(3, 0);
                                         player.currentFrame = new Point(0, 0);
                                         break;
                                     case 4:
                                         player.textureImage = playerGreenright;
-                                        player.sheetSize = new Point(1, 0);
+                                        player.sheetSize = new Point(3, 0);
                                         player.currentFrame = new Point(0, 0);
                                         break;
                                 }

@@ -467,10 +467,12 @@ namespace FastFastLaserLaser3
                 {
                     leftRect.X -= titanGrid.cells[currentRow, i].collisionRect.Width;
                     leftRect.Width += titanGrid.cells[currentRow, i].collisionRect.Width;
-                    if (titanGrid.cells[currentRow, i].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(currentRow, i))
+                    if (titanGrid.cells[currentRow, i].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(currentRow, i) && !mirrorIsLeft)
+                    {
                         mirrorIsLeft = true;
-                    mirrorLeftX = currentRow;
-                    mirrorLeftY = i;
+                        mirrorLeftX = currentRow;
+                        mirrorLeftY = i;
+                    }
                 }
                 else
                 {
@@ -483,10 +485,12 @@ namespace FastFastLaserLaser3
                 if (titanGrid.cells[currentRow, i].isWalkable())
                 {
                     rightRect.Width += titanGrid.cells[currentRow, i].collisionRect.Width;
-                    if (titanGrid.cells[currentRow, i].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(currentRow, i))
+                    if (titanGrid.cells[currentRow, i].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(currentRow, i) && !mirrorIsRight)
+                    {
                         mirrorIsRight = true;
-                    mirrorRightX = currentRow;
-                    mirrorRightY = i;
+                        mirrorRightX = currentRow;
+                        mirrorRightY = i;
+                    }
                 }
                 else
                 {
@@ -500,10 +504,12 @@ namespace FastFastLaserLaser3
                 {
                     upRect.Y -= titanGrid.cells[i, currentColumn].collisionRect.Height;
                     upRect.Height += titanGrid.cells[i, currentColumn].collisionRect.Height;
-                    if (titanGrid.cells[i, currentColumn].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(i, currentColumn))
+                    if (titanGrid.cells[i, currentColumn].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(i, currentColumn) && !mirrorIsUp)
+                    {
                         mirrorIsUp = true;
-                    mirrorUpX = i;
-                    mirrorUpY = currentColumn;
+                        mirrorUpX = i;
+                        mirrorUpY = currentColumn;
+                    }
                 }
                 else
                 {
@@ -516,10 +522,12 @@ namespace FastFastLaserLaser3
                 if (titanGrid.cells[i, currentColumn].isWalkable())
                 {
                     downRect.Height += titanGrid.cells[i, currentColumn].collisionRect.Height;
-                    if (titanGrid.cells[i, currentColumn].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(i, currentColumn))
+                    if (titanGrid.cells[i, currentColumn].cellType == TitanGrid.TCell.CellType.mirror && !amIOnThisCell(i, currentColumn) && !mirrorIsDown)
+                    {
                         mirrorIsDown = true;
-                    mirrorDownX = i;
-                    mirrorDownY = currentColumn;
+                        mirrorDownX = i;
+                        mirrorDownY = currentColumn;
+                    }
                 }
                 else
                 {

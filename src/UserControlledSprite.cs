@@ -124,6 +124,9 @@ namespace FastFastLaserLaser3
             texture = textureImage;
             playerID = playerNumber;
             lasertextureup = lazer;
+            lasertexturedown = lazer;
+            lasertextureright = lazer;
+            lasertextureleft = lazer;
 
             isPlayer = true;
 
@@ -389,11 +392,11 @@ namespace FastFastLaserLaser3
                                                 upDrag = false;
                                                 if (state.DPad.Up == ButtonState.Pressed)
                                                 {
-                                                    direction.Y += 1;
+                                                    direction.Y -= 1;
                                                 }
                                                 else
                                                 {
-                                                    direction.Y += LeftThumbstick.Y;
+                                                    direction.Y -= LeftThumbstick.Y;
                                                 }
                                             }
                                         }
@@ -416,11 +419,11 @@ namespace FastFastLaserLaser3
                                                 upDrag = false;
                                                 if (state.DPad.Up == ButtonState.Pressed)
                                                 {
-                                                    direction.Y += 1;
+                                                    direction.Y -= 1;
                                                 }
                                                 else
                                                 {
-                                                    direction.Y += LeftThumbstick.Y;
+                                                    direction.Y -= LeftThumbstick.Y;
                                                 }
                                             }
                                         }
@@ -475,11 +478,11 @@ namespace FastFastLaserLaser3
                                                 downDrag = false;
                                                 if (state.DPad.Down == ButtonState.Pressed)
                                                 {
-                                                    direction.Y -= 1;
+                                                    direction.Y += 1;
                                                 }
                                                 else
                                                 {
-                                                    direction.Y += LeftThumbstick.Y;
+                                                    direction.Y -= LeftThumbstick.Y;
                                                 }
                                             }
                                         }
@@ -502,11 +505,11 @@ namespace FastFastLaserLaser3
                                                 downDrag = false;
                                                 if (state.DPad.Down == ButtonState.Pressed)
                                                 {
-                                                    direction.Y -= 1;
+                                                    direction.Y += 1;
                                                 }
                                                 else
                                                 {
-                                                    direction.Y += LeftThumbstick.Y;
+                                                    direction.Y -= LeftThumbstick.Y;
                                                 }
                                             }
                                         }

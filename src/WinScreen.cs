@@ -410,7 +410,7 @@ namespace FastFastLaserLaser3
 
                         for (int i = 0; i < player1Points; i++)
                         {
-                            float scale = 1 - (1 / (i + 2));
+                            float scale = 1 - (1f / (i + 2));
                             ScreenManager.SpriteBatch.Draw(coinImage, new Vector2(1292 + (35 * i), 338), null, xColor, 0, Vector2.Zero, 1, SpriteEffects.None, scale);
                         }
                         p1Flag = true;
@@ -668,7 +668,7 @@ namespace FastFastLaserLaser3
 
                         for (int i = 0; i < player1Points; i++)
                         {
-                            float scale = 1 - (1 / (i + 2));
+                            float scale = 1 - (1f / (i + 2));
                             ScreenManager.SpriteBatch.Draw(coinImage, new Vector2(1292 + (35 * i), 338), null, xColor, 0, Vector2.Zero, 1, SpriteEffects.None, scale);
                         }
                         p1Flag = true;

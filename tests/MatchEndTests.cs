@@ -48,9 +48,15 @@ namespace FastFastLaserLaser3.Tests
                 Assert.Equal("Controller 1 disconnected", GameHarness.Field<string>(pause, "menuTitle"));
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
-                h.WaitFor<MainMenuScreen>();
+                MainMenuScreen menu = h.WaitFor<MainMenuScreen>();
                 Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MainMenuScreen) },
                              h.Manager.GetScreens().Select(s => s.GetType()));
+
+                // Issue 12: a pause menu made without the screen it pauses quits as well.
+                h.Manager.AddScreen(new PauseMenuScreen(h.Game, GameHarness.Field<SpriteManager>(round, "spriteManager"), "Paused"), null);
+                h.Press(Keys.Down);
+                h.Press(Keys.Enter);
+                Assert.NotSame(menu, h.WaitFor<MainMenuScreen>());
             }
         }
 
@@ -144,6 +150,18 @@ namespace FastFastLaserLaser3.Tests
                     Color[] centre = new Color[1];
                     frame.GetData(0, new Rectangle(960, 540, 1, 1), centre, 0, 1);
                     Assert.Equal(Color.Magenta, centre[0]);
+                }
+
+                // Issue 12: paid, right from that Map 1 preview goes on to Map 2.
+                try
+                {
+                    GameHarness.SetTrialMode(false);
+                    h.Press(Keys.Right);
+                    Assert.Equal(1, GameHarness.Field<int>(holder, "level"));
+                }
+                finally
+                {
+                    GameHarness.SetTrialMode(true);
                 }
             }
         }

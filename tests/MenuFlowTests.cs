@@ -2,7 +2,7 @@
  * The jobs of the menus between the title screen and a round (jobs 2-10 of jobs.md): the main
  * menu, Exit, How to LASER, Credits, Unlock All Levels, player setup, controller select, level
  * choice and game options, each driven through the running game from the title screen with the
- * keys and buttons a player would press.
+ * keys and buttons a player would press; and the LevelSelectScreen that no menu opens (issue 12).
  */
 using System;
 using System.Collections.Generic;
@@ -316,6 +316,28 @@ namespace FastFastLaserLaser3.Tests
                 Grid map2 = new Grid(2, h.Game.Content, 1);
                 map2.makeGrid();
                 Assert.Equal(MapLayout(map2.getCells()), MapLayout(sprites.cells));
+            }
+        }
+
+        [Fact]
+        public void LevelSelectScreenShowsTheCycledLevelInABoxAndPutsUpItsStarfieldOnlyOnceTheBoxIsAccepted()
+        {
+            // Issue 12: LevelSelectScreen, which no menu opens, added as a menu would add it.
+            using (GameHarness h = StartAtMainMenu())
+            {
+                LevelSelectScreen select = new LevelSelectScreen(h.Game, GameHarness.Field<SpriteManager>(h.Top, "spriteManager"));
+                h.Manager.AddScreen(select, null);
+                int backgrounds = h.Manager.GetScreens().Count(s => s is BackgroundScreen);
+
+                h.Press(Keys.Enter);
+                Assert.IsType<MessageBoxScreen>(h.Top);
+                Assert.Equal(1, GameHarness.Field<int>(select, "index"));
+                Assert.Equal(backgrounds, h.Manager.GetScreens().Count(s => s is BackgroundScreen));
+
+                h.Press(Keys.Enter);
+                h.Frames(30);
+                Assert.IsType<BackgroundScreen>(h.Manager.GetScreens().Last());
+                Assert.DoesNotContain(h.Manager.GetScreens(), s => s is MessageBoxScreen);
             }
         }
 

@@ -2,13 +2,15 @@
  * A round (job 11) and the rules it rests on: the countdown, firing, the sword and the bots in a
  * round reached through the menus; how lasers move, turn at mirrors, die on walls and come back
  * off a sword; the five maps; the HUD's texture keys; who scores when a round ends; and the slips
- * mended in issue 7 (warp and power-up timers, the Up and Down arrows). Rules are driven through a
+ * mended in issues 7 (warp and power-up timers, the Up and Down arrows) and 13 (laser frames, a
+ * one-texture player's laser, the power-up cell search). Rules are driven through a
  * SpriteManager set up the way GameOptionScreen and GameplayScreen set it up, stepped one
  * sixtieth of a second at a time.
  */
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -104,6 +106,18 @@ namespace FastFastLaserLaser3.Tests
                 Step(round, 20, true);
                 Assert.Equal("down", laser.move);
                 Assert.Contains(round.playerBlue, round.playerList);
+
+                // Issue 13: a laser plays the two frames of its sheet, half a second each, and a
+                // player made with one laser texture fires with it whichever way it faces.
+                round.laserList.Clear();
+                laser = AddLaser(h, round, 1, "right", CellCentre(round, 2, 8));
+                Step(round, 32, true);
+                Assert.True(laser.getisAlive());
+                Assert.Equal(new Point(1, 0), laser.currentFrame);
+                UserControlledSprite plain = new UserControlledSprite(laser.Textureup, Vector2.Zero, Vector2.One, 1, laser.Textureup);
+                plain.dirCheck = "down";
+                plain.FireLaser();
+                Assert.Same(laser.Textureup, plain.getLaser().Texturedown);
             }
         }
 
@@ -198,7 +212,7 @@ namespace FastFastLaserLaser3.Tests
         }
 
         [Fact]
-        public void WarpBeamWaitsASecondAfterEveryDeathAndANewRoundRestartsThePowerUpClock()
+        public void WarpBeamWaitsASecondAfterEveryDeathANewRoundRestartsThePowerUpClockAndPowerUpsComeOnOpenCells()
         {
             using (GameHarness h = new GameHarness())
             {
@@ -239,6 +253,14 @@ namespace FastFastLaserLaser3.Tests
                 round.iHateThis();
                 Step(round, 120, false);
                 Assert.Empty(GameHarness.Field<List<PowerUp>>(round, "PowerUpList"));
+
+                // Issue 13: the cell drawn for the next power-up, the last, is taken, so the
+                // search goes on from the first cells to the only one still open.
+                List<Sprite> cells = GameHarness.Field<List<Sprite>>(round, "PowerUpGeneratorList");
+                cells.ForEach(cell => cell.isOpenForPowerUp = cell == cells[5]);
+                typeof(SpriteManager).GetField("randomNum", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(round, new HighestDraw());
+                Step(round, 900, false);
+                Assert.Equal(cells[5].position - new Vector2(15, 30), GameHarness.Field<List<PowerUp>>(round, "PowerUpList").Single().position);
             }
         }
 
@@ -431,6 +453,17 @@ namespace FastFastLaserLaser3.Tests
             h.PumpEvents();
             h.Game.ResetElapsedTime();
             h.Frames(1);
+        }
+
+        /// <summary>
+        /// Draws the highest number every time.
+        /// </summary>
+        class HighestDraw : Random
+        {
+            public override int Next(int minValue, int maxValue)
+            {
+                return maxValue - 1;
+            }
         }
 
         /// <summary>
