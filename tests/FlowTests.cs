@@ -1,5 +1,5 @@
 /*
- * The jobs of the menus and screens, through the game as the program starts it.
+ * What the menus and screens do, through the game as the program starts it.
  */
 using System.Linq;
 using Microsoft.Xna.Framework.Input;

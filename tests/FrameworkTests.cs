@@ -1,5 +1,5 @@
 /*
- * The screen framework rules every job rests on: how an InputAction reads the players, how a
+ * The screen framework rules the game rests on: how an InputAction reads the players, how a
  * MenuScreen moves, chooses and cancels, how LoadingScreen.Load and GameScreen.ExitScreen replace
  * screens, and how the ScreenManager hands input to the topmost screen and hides covered ones.
  */

@@ -52,7 +52,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MainMenuScreen) },
                              h.Manager.GetScreens().Select(s => s.GetType()));
 
-                // Issue 12: a pause menu made without the screen it pauses quits as well.
+                // A pause menu made without the screen it pauses quits as well.
                 h.Manager.AddScreen(new PauseMenuScreen(h.Game, GameHarness.Field<SpriteManager>(round, "spriteManager"), "Paused"), null);
                 h.Press(Keys.Down);
                 h.Press(Keys.Enter);
@@ -152,7 +152,7 @@ namespace FastFastLaserLaser3.Tests
                     Assert.Equal(Color.Magenta, centre[0]);
                 }
 
-                // Issue 12: paid, right from that Map 1 preview goes on to Map 2.
+                // Paid, right from that Map 1 preview goes on to Map 2.
                 try
                 {
                     GameHarness.SetTrialMode(false);

@@ -1,8 +1,8 @@
 /*
- * The jobs of the menus between the title screen and a round (jobs 2-10 of jobs.md): the main
+ * The menus between the title screen and a round: the main
  * menu, Exit, How to LASER, Credits, Unlock All Levels, player setup, controller select, level
  * choice and game options, each driven through the running game from the title screen with the
- * keys and buttons a player would press; and the LevelSelectScreen that no menu opens (issue 12).
+ * keys and buttons a player would press; and the LevelSelectScreen that no menu opens.
  */
 using System;
 using System.Collections.Generic;
@@ -322,7 +322,7 @@ namespace FastFastLaserLaser3.Tests
         [Fact]
         public void LevelSelectScreenShowsTheCycledLevelInABoxAndPutsUpItsStarfieldOnlyOnceTheBoxIsAccepted()
         {
-            // Issue 12: LevelSelectScreen, which no menu opens, added as a menu would add it.
+            // LevelSelectScreen, which no menu opens, added as a menu would add it.
             using (GameHarness h = StartAtMainMenu())
             {
                 LevelSelectScreen select = new LevelSelectScreen(h.Game, GameHarness.Field<SpriteManager>(h.Top, "spriteManager"));

@@ -1,9 +1,9 @@
 /*
- * A round (job 11) and the rules it rests on: the countdown, firing, the sword and the bots in a
+ * A round and the rules it rests on: the countdown, firing, the sword and the bots in a
  * round reached through the menus; how lasers move, turn at mirrors, die on walls and come back
  * off a sword; the five maps; the HUD's texture keys; who scores when a round ends; and the slips
- * mended in issues 7 (warp and power-up timers, the Up and Down arrows) and 13 (laser frames, a
- * one-texture player's laser, the power-up cell search). Rules are driven through a
+ * mended in the warp and power-up timers, the Up and Down arrows, the laser frames, a
+ * one-texture player's laser and the power-up cell search. Rules are driven through a
  * SpriteManager set up the way GameOptionScreen and GameplayScreen set it up, stepped one
  * sixtieth of a second at a time.
  */
@@ -107,7 +107,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.Equal("down", laser.move);
                 Assert.Contains(round.playerBlue, round.playerList);
 
-                // Issue 13: a laser plays the two frames of its sheet, half a second each, and a
+                // A laser plays the two frames of its sheet, half a second each, and a
                 // player made with one laser texture fires with it whichever way it faces.
                 round.laserList.Clear();
                 laser = AddLaser(h, round, 1, "right", CellCentre(round, 2, 8));
@@ -216,7 +216,7 @@ namespace FastFastLaserLaser3.Tests
         {
             using (GameHarness h = new GameHarness())
             {
-                // Issue 7: the warp timer is reset when the warp image goes, so the beam stays a
+                // The warp timer is reset when the warp image goes, so the beam stays a
                 // second before the player warps in, at the first death and at the second.
                 SpriteManager round = BuildRound(h, 1, 3, false);
                 Step(round, 1, true);
@@ -242,7 +242,7 @@ namespace FastFastLaserLaser3.Tests
                     Step(round, 150, false);
                 }
 
-                // Issue 7: a new round starts the power-up clock again, so 15.5 s into one round
+                // A new round starts the power-up clock again, so 15.5 s into one round
                 // and 2 s into the next no power-up has come (one comes every 16 s).
                 round = BuildRound(h, 1, 3, false);
                 round.fastPowerUpOn = round.LaserPowerUpOn = round.shieldPowerUpOn = true;
@@ -254,7 +254,7 @@ namespace FastFastLaserLaser3.Tests
                 Step(round, 120, false);
                 Assert.Empty(GameHarness.Field<List<PowerUp>>(round, "PowerUpList"));
 
-                // Issue 13: the cell drawn for the next power-up, the last, is taken, so the
+                // The cell drawn for the next power-up, the last, is taken, so the
                 // search goes on from the first cells to the only one still open.
                 List<Sprite> cells = GameHarness.Field<List<Sprite>>(round, "PowerUpGeneratorList");
                 cells.ForEach(cell => cell.isOpenForPowerUp = cell == cells[5]);
