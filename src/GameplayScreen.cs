@@ -99,7 +99,7 @@ namespace FastFastLaserLaser3
                 // game time and trying to catch up.
                 ScreenManager.Game.ResetElapsedTime();
 
-                spriteManager.iHateThis();
+                spriteManager.LoadRound();
 
                 // Songs are loaded through MainGame.Content rather than this screen's own
                 // ContentManager, so Unload does not release them.

@@ -123,10 +123,10 @@ namespace FastFastLaserLaser3
         void PlayGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             // The menu exits first. A new SpriteManager is then built from the current one's
-            // falafel, SpriteScale and scaler, and it is handed to the Holder screen for the same
+            // graphics, SpriteScale and scaler, and it is handed to the Holder screen for the same
             // player.
             ExitScreen();
-            spriteManager = new SpriteManager(mainGame, spriteManager.falafel, spriteManager.SpriteScale, spriteManager.scaler);
+            spriteManager = new SpriteManager(mainGame, spriteManager.graphics, spriteManager.SpriteScale, spriteManager.scaler);
             ScreenManager.AddScreen(new Holder(mainGame, spriteManager), e.PlayerIndex);
         }
         

@@ -24,7 +24,7 @@ namespace FastFastLaserLaser3
         public int Damage;
         Viewport viewport;
         Cell cell;
-        public Sprite testytest;
+        public Sprite lastLaserHit;
         public TimeSpan laseroverlaptimer;
         private string movstr;
         private Vector2 dir;

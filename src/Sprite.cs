@@ -77,7 +77,7 @@ namespace FastFastLaserLaser3
         /// from.
         /// </summary>
         public Point previousPosition;
-        public Point mirrorDirection;
+        public Point lastMirrorCenter;
 
         public int positionCollisionXDif;
         public int positionCollisionYDif;
@@ -639,7 +639,7 @@ namespace FastFastLaserLaser3
             bounceFlag = true;
             bounceTimer = new TimeSpan(0, 0, 0);
             bounceModDirection = mirrorDir;
-            mirrorDirection = mirrorCenter;
+            lastMirrorCenter = mirrorCenter;
 
             if (Math.Abs(previousPosition.X - mirrorCenter.X) > Math.Abs(previousPosition.Y - mirrorCenter.Y))
                 bounceTimingHelp = Math.Abs(previousPosition.X - mirrorCenter.X);

@@ -11,10 +11,10 @@ namespace FastFastLaserLaser3
         public override void Draw(GameTime gameTime)
         {
             dummy3 = null;
-            dummy2 = null;
-            dummy4 = null;
-            ghostDummy = null;
-            dummy = null;
+            lastSheathedSword = null;
+            deadCom = null;
+            deadGhost = null;
+            lastDeadSprite = null;
             spriteBatch.Begin(SpriteSortMode.FrontToBack,BlendState.AlphaBlend,null,null,null,null,SpriteScale);
             for (int i = 0; i < spriteList.Count; i++)
                 spriteList[i].Draw(gameTime,spriteBatch,0.0f);
@@ -41,14 +41,14 @@ namespace FastFastLaserLaser3
                                 lazeritem.phase++;
                         }
                     }
-                    dummy = laser;
-                    dummyList.Add(laser);
+                    lastDeadSprite = laser;
+                    removalList.Add(laser);
 
                 }
             }
             foreach (UserControlledSprite player in playerList)
             {
-                foreach (Sprite s in dummyList)
+                foreach (Sprite s in removalList)
                 {
                     if (s.playerIDa == player.playerID && player.numLazers < 3)
                         player.numLazers++;
@@ -56,15 +56,15 @@ namespace FastFastLaserLaser3
             }
             foreach (UserControlledSprite player in purgatory)
             {
-                foreach (Sprite s in dummyList)
+                foreach (Sprite s in removalList)
                 {
                     if (s.playerIDa == player.playerID && player.numLazers < 3)
                         player.numLazers++;
                 }
             }
-            foreach (AutomatedSprite snakey in dummyList)
-                laserList.Remove(snakey);
-            dummyList.Clear();
+            foreach (AutomatedSprite deadLaser in removalList)
+                laserList.Remove(deadLaser);
+            removalList.Clear();
 
             foreach (UserControlledSprite player in playerList)
             {
@@ -75,8 +75,8 @@ namespace FastFastLaserLaser3
                 else
                 {
                     player.lives--;
-                    Vector2 samp = player.position + new Vector2(15.0f);
-                    dummyList.Add(player);
+                    Vector2 powerUpPosition = player.position + new Vector2(15.0f);
+                    removalList.Add(player);
                     playerDied(player.position, player.playerID);
                     if (player.lives < 0)
                     {
@@ -249,9 +249,9 @@ namespace FastFastLaserLaser3
                         player.rebirth();
                         player.isAlive = true;
                         int numLaser = 0;
-                        foreach (Projectile snakey in laserList)
+                        foreach (Projectile laser in laserList)
                         {
-                            if (snakey.playerIDa == player.playerID)
+                            if (laser.playerIDa == player.playerID)
                                 numLaser++;
                         }
                         player.numLazers = 1 + player.laserPowerUpIndicator - numLaser;
@@ -341,19 +341,19 @@ namespace FastFastLaserLaser3
                                 }
                                 break;
                         }
-                        PowerUp PU = new PowerUp(powertexture2, samp, new Point(90, 90));
+                        PowerUp PU = new PowerUp(powertexture2, powerUpPosition, new Point(90, 90));
                         PU.powerupType = powerUpSelect;
                         PowerUpList.Add(PU);
                     }
                 }
             }
-            foreach (UserControlledSprite deadPlayer in dummyList)
+            foreach (UserControlledSprite deadPlayer in removalList)
             {
                 playerList.Remove(deadPlayer);
                 if (deadPlayer.lives >= 0)
                     purgatory.Add(deadPlayer);
             }
-            dummyList.Clear();
+            removalList.Clear();
             foreach (Sprite sword in swordList)
             {
                 int safeGuard = 0;
@@ -366,53 +366,53 @@ namespace FastFastLaserLaser3
                             sword.Draw(gameTime, spriteBatch,1.0f);
                         else
                         {
-                            dummy2 = sword;
-                            dummyList.Add(sword);
+                            lastSheathedSword = sword;
+                            removalList.Add(sword);
                         }
                     }
                 }
                 if (safeGuard == 0)
-                    dummyList.Add(sword);
+                    removalList.Add(sword);
             }
-            foreach (Sprite sword in dummyList)
+            foreach (Sprite sword in removalList)
             {
                 swordList.Remove(sword);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
-            foreach (AutomatedSprite snake in comList)
+            foreach (AutomatedSprite comSprite in comList)
             {
-                if (snake.getisAlive())
-                    snake.Draw(gameTime, spriteBatch, 1.0f);
+                if (comSprite.getisAlive())
+                    comSprite.Draw(gameTime, spriteBatch, 1.0f);
                 else
                 {
                     foreach (HudItem hudItem in TotalHudList)
                     {
-                        if (hudItem.playerIDa == snake.playerIDa)
+                        if (hudItem.playerIDa == comSprite.playerIDa)
                         {
                             hudItem.greyFlag = true;
                         }
                     }
-                    dummy4 = snake;
+                    deadCom = comSprite;
                 }
             }
-            comList.Remove(dummy4);
+            comList.Remove(deadCom);
 
             foreach (AutomatedSprite ghosticles in ghostList)
             {
                 if (ghosticles.getisAlive())
                     ghosticles.Draw(gameTime, spriteBatch, 1.0f);
                 else
-                    ghostDummy = ghosticles;
+                    deadGhost = ghosticles;
             }
-            ghostList.Remove(ghostDummy);
+            ghostList.Remove(deadGhost);
 
             foreach (HudItem hudItem in PlayerHudList)
             {
                 hudItem.reconstruct();
                 try
                 {
-                    hudItem.textureImage = hashtablewannabe[hudItem.textureString];
+                    hudItem.textureImage = hudTextures[hudItem.textureString];
                 }
                 catch (Exception e)
                 {
@@ -432,7 +432,7 @@ namespace FastFastLaserLaser3
                     hudItem.reconstruct();
                     try
                     {
-                        hudItem.textureImage = hashtablewannabe[hudItem.textureString];
+                        hudItem.textureImage = hudTextures[hudItem.textureString];
                     }
                     catch (Exception e)
                     {
@@ -445,59 +445,59 @@ namespace FastFastLaserLaser3
                 }
             }
 
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (AutomatedSprite warp in WarpList)
             {
                 if (warp.getisAlive())
                     warp.Draw(gameTime, spriteBatch, 1.0f);
                 else
-                    dummyList.Add(warp);
+                    removalList.Add(warp);
             }
-            foreach (AutomatedSprite warp in dummyList)
+            foreach (AutomatedSprite warp in removalList)
             {
                 WarpList.Remove(warp);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (AutomatedSprite warp in WarpLaserList)
             {
                 if (warp.getisAlive())
                     warp.Draw(gameTime, spriteBatch, 1.0f);
                 else
-                    dummyList.Add(warp);
+                    removalList.Add(warp);
             }
-            foreach (AutomatedSprite warp in dummyList)
+            foreach (AutomatedSprite warp in removalList)
             {
                 WarpLaserList.Remove(warp);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (AutomatedSprite warp in WarpInList)
             {
                 if (warp.getisAlive())
                     warp.Draw(gameTime, spriteBatch, 1.0f);
                 else
-                    dummyList.Add(warp);
+                    removalList.Add(warp);
             }
-            foreach (AutomatedSprite warp in dummyList)
+            foreach (AutomatedSprite warp in removalList)
             {
                 WarpInList.Remove(warp);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (AutomatedSprite warp in WarpInLaserList)
             {
                 if (warp.getisAlive())
                     warp.Draw(gameTime, spriteBatch, 1.0f);
                 else
-                    dummyList.Add(warp);
+                    removalList.Add(warp);
             }
-            foreach (AutomatedSprite warp in dummyList)
+            foreach (AutomatedSprite warp in removalList)
             {
                 WarpInLaserList.Remove(warp);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (PowerUp PU in PowerUpList)
             {
@@ -507,15 +507,15 @@ namespace FastFastLaserLaser3
                 }
                 else
                 {
-                    dummy = PU;
-                    dummyList.Add(PU);
+                    lastDeadSprite = PU;
+                    removalList.Add(PU);
                 }
             }
-            foreach (PowerUp PU in dummyList)
+            foreach (PowerUp PU in removalList)
             {
                 PowerUpList.Remove(PU);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (Shield barrySheild in ShieldList)
             {
@@ -536,15 +536,15 @@ namespace FastFastLaserLaser3
                 else
                 {
                     barrySheild.playerOn.shieldPowerUpIndicator = false;
-                    dummy = barrySheild;
-                    dummyList.Add(barrySheild);
+                    lastDeadSprite = barrySheild;
+                    removalList.Add(barrySheild);
                 }
             }
-            foreach (Shield BadBarry in dummyList)
+            foreach (Shield BadBarry in removalList)
             {
                 ShieldList.Remove(BadBarry);
             }
-            dummyList.Clear();
+            removalList.Clear();
 
             foreach (Shield barry in godList)
             {

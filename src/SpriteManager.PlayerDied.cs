@@ -7,7 +7,7 @@ namespace FastFastLaserLaser3
 {
     public partial class SpriteManager : DrawableGameComponent
     {
-        public void iHateThis()
+        public void LoadRound()
         {
             LoadContent();
         }

@@ -61,7 +61,7 @@ namespace FastFastLaserLaser3
             swordList.Clear();
             ghostList.Clear();
             totalMirrorList.Clear();
-            dummyList.Clear();
+            removalList.Clear();
             LaserHudList.Clear();
             TotalHudList.Clear();
             LivesHudList.Clear();

@@ -493,12 +493,12 @@ namespace FastFastLaserLaser3
 
             foreach (AutomatedSprite auto in WarpInList)
             {
-                auto.Update(gameTime, falafel);
+                auto.Update(gameTime, graphics);
             }
 
             foreach (AutomatedSprite auto in WarpList)
             {
-                auto.Update(gameTime, falafel);
+                auto.Update(gameTime, graphics);
             }
 
             foreach (Shield shield in ShieldList)
@@ -642,7 +642,7 @@ namespace FastFastLaserLaser3
 
             foreach (PowerUp powerUpUpdate in PowerUpList)
             {
-                powerUpUpdate.Update(gameTime, falafel);
+                powerUpUpdate.Update(gameTime, graphics);
                 Rectangle powerUpCollision = new Rectangle(powerUpUpdate.collisionRect.X + 16, powerUpUpdate.collisionRect.Y + 40, powerUpUpdate.collisionRect.Width - 32,
                     powerUpUpdate.collisionRect.Height - 40);
                 foreach (UserControlledSprite player in playerList)
@@ -664,12 +664,12 @@ namespace FastFastLaserLaser3
                                 break;
                             case 1:
                                 player.numLazers++;
-                                foreach (HudItem laserColor in LaserHudList)
+                                foreach (HudItem laserMeter in LaserHudList)
                                 {
-                                    if (laserColor.playerIDa == player.playerID)
+                                    if (laserMeter.playerIDa == player.playerID)
                                     {
-                                        if (laserColor.phase != 3)
-                                            laserColor.phase = laserColor.phase + 1;
+                                        if (laserMeter.phase != 3)
+                                            laserMeter.phase = laserMeter.phase + 1;
                                     }
                                 }
 
@@ -693,7 +693,7 @@ namespace FastFastLaserLaser3
 
             foreach (Projectile laser in laserList)
             {
-                laser.Update(gameTime, falafel);
+                laser.Update(gameTime, graphics);
                 laser.bounceTimer += gameTime.ElapsedGameTime;
                 laser.laserShieldTimer += gameTime.ElapsedGameTime;
                 laser.laseroverlaptimer += gameTime.ElapsedGameTime;
@@ -755,38 +755,38 @@ namespace FastFastLaserLaser3
                             }
                             laserReflectSword.Play();
                             sword.toggleisAlive();
-                            dummyList.Add(sword);
+                            removalList.Add(sword);
                         }
                     }
                 }
 
-                foreach (Sprite swordDele in dummyList)
+                foreach (Sprite swordDele in removalList)
                 {
                     swordList.Remove(swordDele);
                 }
 
-                dummyList.Clear();
+                removalList.Clear();
 
-                //Laser Collisions with another ally laser
-                foreach (Projectile allyLaser in laserList)
+                //Laser Collisions with another laser
+                foreach (Projectile otherLaser in laserList)
                 {
-                    if (laser.collisionRect.Intersects(allyLaser.collisionRect) && !ReferenceEquals(laser, allyLaser) && laser.playerIDa != allyLaser.playerIDa)
+                    if (laser.collisionRect.Intersects(otherLaser.collisionRect) && !ReferenceEquals(laser, otherLaser) && laser.playerIDa != otherLaser.playerIDa)
                     {
-                        allyLaser.laserShieldTimer += new TimeSpan(0, 0, 1);
+                        otherLaser.laserShieldTimer += new TimeSpan(0, 0, 1);
                         laser.laserShieldTimer += new TimeSpan(0, 0, 1);
-                        if ((!ReferenceEquals(laser.testytest, allyLaser) && (laser.laseroverlaptimer.Milliseconds >= 200 || laser.laseroverlaptimer.Seconds >= 1)))
+                        if ((!ReferenceEquals(laser.lastLaserHit, otherLaser) && (laser.laseroverlaptimer.Milliseconds >= 200 || laser.laseroverlaptimer.Seconds >= 1)))
 
                         {
 
-                            laser.testytest = allyLaser;
+                            laser.lastLaserHit = otherLaser;
                             laser.laseroverlaptimer -= laser.laseroverlaptimer;
 
                             switch (laser.move)
                             {
                                 case "up":
-                                    if (allyLaser.move == "up" || allyLaser.move == "standup")
+                                    if (otherLaser.move == "up" || otherLaser.move == "standup")
                                     {
-                                        if (allyLaser.position.Y < laser.position.Y)
+                                        if (otherLaser.position.Y < laser.position.Y)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -794,25 +794,25 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
 
                                 case "down":
-                                    if (allyLaser.move == "down" || allyLaser.move == "standdown")
+                                    if (otherLaser.move == "down" || otherLaser.move == "standdown")
                                     {
-                                        if (allyLaser.position.Y > laser.position.Y)
+                                        if (otherLaser.position.Y > laser.position.Y)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -820,25 +820,25 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
 
                                 case "left":
-                                    if (allyLaser.move == "left" || allyLaser.move == "standleft")
+                                    if (otherLaser.move == "left" || otherLaser.move == "standleft")
                                     {
-                                        if (allyLaser.position.X < laser.position.X)
+                                        if (otherLaser.position.X < laser.position.X)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -846,25 +846,25 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
 
                                 case "right":
-                                    if (allyLaser.move == "right" || allyLaser.move == "standright")
+                                    if (otherLaser.move == "right" || otherLaser.move == "standright")
                                     {
-                                        if (allyLaser.position.X > laser.position.X)
+                                        if (otherLaser.position.X > laser.position.X)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -872,24 +872,24 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
                                 case "standup":
-                                    if (allyLaser.move == "up" || allyLaser.move == "standup")
+                                    if (otherLaser.move == "up" || otherLaser.move == "standup")
                                     {
-                                        if (allyLaser.position.Y < laser.position.Y)
+                                        if (otherLaser.position.Y < laser.position.Y)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -897,25 +897,25 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
 
                                 case "standdown":
-                                    if (allyLaser.move == "down" || allyLaser.move == "standdown")
+                                    if (otherLaser.move == "down" || otherLaser.move == "standdown")
                                     {
-                                        if (allyLaser.position.Y > laser.position.Y)
+                                        if (otherLaser.position.Y > laser.position.Y)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -923,25 +923,25 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
 
                                 case "standleft":
-                                    if (allyLaser.move == "left" || allyLaser.move == "standleft")
+                                    if (otherLaser.move == "left" || otherLaser.move == "standleft")
                                     {
-                                        if (allyLaser.position.X < laser.position.X)
+                                        if (otherLaser.position.X < laser.position.X)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -949,25 +949,25 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
 
                                 case "standright":
-                                    if (allyLaser.move == "right" || allyLaser.move == "standright")
+                                    if (otherLaser.move == "right" || otherLaser.move == "standright")
                                     {
-                                        if (allyLaser.position.X > laser.position.X)
+                                        if (otherLaser.position.X > laser.position.X)
                                         {
                                             laser.reverse(true);
                                             laser.bounceFlag = false;
@@ -975,17 +975,17 @@ namespace FastFastLaserLaser3
                                         }
                                         else
                                         {
-                                            allyLaser.reverse(true);
-                                            allyLaser.bounceFlag = false;
+                                            otherLaser.reverse(true);
+                                            otherLaser.bounceFlag = false;
                                             laserReflectLaser.Play();
                                         }
                                     }
                                     else
                                     {
                                         laser.reverse(true);
-                                        allyLaser.reverse(true);
+                                        otherLaser.reverse(true);
                                         laser.bounceFlag = false;
-                                        allyLaser.bounceFlag = false;
+                                        otherLaser.bounceFlag = false;
                                         laserReflectLaser.Play();
                                     }
                                     break;
@@ -996,9 +996,9 @@ namespace FastFastLaserLaser3
 
                         }
                     }
-                    else if (laser.collisionRect.Intersects(allyLaser.collisionRect) && !ReferenceEquals(laser, allyLaser))
+                    else if (laser.collisionRect.Intersects(otherLaser.collisionRect) && !ReferenceEquals(laser, otherLaser))
                     {
-                        allyLaser.laserShieldTimer += new TimeSpan(0, 0, 1);
+                        otherLaser.laserShieldTimer += new TimeSpan(0, 0, 1);
                         laser.laserShieldTimer += new TimeSpan(0, 0, 1);
                     }
                 }
@@ -1127,7 +1127,7 @@ namespace FastFastLaserLaser3
 
             foreach (Sprite sprite in spriteList)
             {
-                sprite.Update(gameTime, falafel);
+                sprite.Update(gameTime, graphics);
                 // make it so player cant move beyond top bound
                 if (sprite.getPosition().X < playArea.Left)
                 {
@@ -1149,7 +1149,7 @@ namespace FastFastLaserLaser3
 
             foreach (Sprite sprite in totalMirrorList)
             {
-                sprite.Update(gameTime, falafel);
+                sprite.Update(gameTime, graphics);
                 // make it so player cant move beyond top bound
                 if (sprite.getPosition().X < playArea.Left)
                 {
@@ -1171,7 +1171,7 @@ namespace FastFastLaserLaser3
 
             foreach (Sprite sprite in wallList)
             {
-                sprite.Update(gameTime, falafel);
+                sprite.Update(gameTime, graphics);
                 // make it so player cant move beyond top bound
                 if (sprite.getPosition().X < playArea.Left)
                 {
@@ -1198,25 +1198,25 @@ namespace FastFastLaserLaser3
                         playercenter = new Vector2(player.collisionRect.X + player.collisionRect.Width / 2, player.collisionRect.Y + player.collisionRect.Height / 2);
 
 
-                        mathstuff = Vector2.Normalize(playercenter - wallcenter);
-                        if (Math.Abs(mathstuff.X) > Math.Abs(mathstuff.Y))
+                        wallToPlayer = Vector2.Normalize(playercenter - wallcenter);
+                        if (Math.Abs(wallToPlayer.X) > Math.Abs(wallToPlayer.Y))
                         {
-                            if (mathstuff.X >= 0)
+                            if (wallToPlayer.X >= 0)
                             {
                                 player.setPositionX(sprite.getPosition().X + (sprite.frameSize.X) - player.positionCollisionXDif * scaler);
                             }
-                            else if (mathstuff.X <= 0)
+                            else if (wallToPlayer.X <= 0)
                             {
                                 player.setPositionX(sprite.getPosition().X - player.frameSize.X + player.positionCollisionXDif * scaler);
                             }
                         }
                         else
                         {
-                            if (mathstuff.Y >= 0)
+                            if (wallToPlayer.Y >= 0)
                             {
                                 player.setPositionY(sprite.getPosition().Y + (sprite.frameSize.Y) - player.positionCollisionYDif * scaler);
                             }
-                            else if (mathstuff.Y <= 0)
+                            else if (wallToPlayer.Y <= 0)
                             {
                                 player.setPositionY(sprite.getPosition().Y - player.frameSize.Y + player.positionCollisionYDif * scaler);
                             }
@@ -1247,27 +1247,27 @@ namespace FastFastLaserLaser3
                         playercenter = new Vector2(comSprite.collisionRect.X + comSprite.collisionRect.Width / 2, comSprite.collisionRect.Y + comSprite.collisionRect.Height / 2);
 
 
-                        mathstuff = Vector2.Normalize(playercenter - wallcenter);
-                        if (Math.Abs(mathstuff.X) > Math.Abs(mathstuff.Y))
+                        wallToPlayer = Vector2.Normalize(playercenter - wallcenter);
+                        if (Math.Abs(wallToPlayer.X) > Math.Abs(wallToPlayer.Y))
                         {
-                            if (mathstuff.X >= 0)
+                            if (wallToPlayer.X >= 0)
                             {
                                 comSprite.setPositionX(sprite.getPosition().X + (sprite.frameSize.X));
 
                             }
-                            else if (mathstuff.X <= 0)
+                            else if (wallToPlayer.X <= 0)
                             {
                                 comSprite.setPositionX(sprite.getPosition().X - comSprite.frameSize.X);
                             }
                         }
                         else
                         {
-                            if (mathstuff.Y >= 0)
+                            if (wallToPlayer.Y >= 0)
                             {
                                 comSprite.setPositionY(sprite.getPosition().Y + (sprite.frameSize.Y));
 
                             }
-                            else if (mathstuff.Y <= 0)
+                            else if (wallToPlayer.Y <= 0)
                             {
                                 comSprite.setPositionY(sprite.getPosition().Y - comSprite.frameSize.Y);
                             }
@@ -1278,7 +1278,7 @@ namespace FastFastLaserLaser3
 
             foreach (AutomatedSprite comSprite in comList)
             {
-                comSprite.Update(gameTime, falafel);
+                comSprite.Update(gameTime, graphics);
                 // make it so player cant move beyond top bound
                 if (comSprite.getPosition().X < playArea.Left)
                     comSprite.setPositionX(playArea.Left);
@@ -1324,11 +1324,11 @@ namespace FastFastLaserLaser3
                             player.toggleisAlive();
                             death.Play();
 
-                            foreach (Shield car in ShieldList)
+                            foreach (Shield shield in ShieldList)
                             {
-                                if (player == car.playerOn)
+                                if (player == shield.playerOn)
                                 {
-                                    car.isAlive = false;
+                                    shield.isAlive = false;
                                 }
                             }
 
@@ -1339,7 +1339,7 @@ namespace FastFastLaserLaser3
 
             foreach (UserControlledSprite player in playerList)
             {
-                player.Update(gameTime, falafel, this);
+                player.Update(gameTime, graphics, this);
 
                 if (player.godMode)
                     player.godTimer += gameTime.ElapsedGameTime;
@@ -2106,13 +2106,13 @@ namespace FastFastLaserLaser3
                 //check if laser is created, if it is create laser
                 if (player.getLaser().Active)
                 {
-                    foreach (HudItem shoot in LaserHudList)
+                    foreach (HudItem laserMeter in LaserHudList)
                     {
-                        if (shoot.playerIDa == player.playerID)
+                        if (laserMeter.playerIDa == player.playerID)
                         {
-                            if (shoot.phase != 0)
-                                shoot.phase--;
-                            shoot.reconstruct();
+                            if (laserMeter.phase != 0)
+                                laserMeter.phase--;
+                            laserMeter.reconstruct();
                         }
                     }
                     laserList.Add((AutomatedSprite)player.getLaser());
@@ -2192,7 +2192,7 @@ namespace FastFastLaserLaser3
                             GamePad.SetVibration(playerBlue.controllerIndex, 0.0f, 0.0f);
                         }
                         else
-                            ghosting.Update(gameTime, falafel);
+                            ghosting.Update(gameTime, graphics);
 
                         if (ghostLife1.Milliseconds >= 400
                             && ghostLife1.Seconds >= 1)
@@ -2226,7 +2226,7 @@ namespace FastFastLaserLaser3
                             GamePad.SetVibration(playerRed.controllerIndex, 0.0f, 0.0f);
                         }
                         else
-                            ghosting.Update(gameTime, falafel);
+                            ghosting.Update(gameTime, graphics);
 
                         if (ghostLife2.Milliseconds >= 400
                             && ghostLife2.Seconds >= 1)
@@ -2260,7 +2260,7 @@ namespace FastFastLaserLaser3
                             GamePad.SetVibration(playerPurple.controllerIndex, 0.0f, 0.0f);
                         }
                         else
-                            ghosting.Update(gameTime, falafel);
+                            ghosting.Update(gameTime, graphics);
 
                         if (ghostLife3.Milliseconds >= 400
                             && ghostLife3.Seconds >= 1)
@@ -2294,7 +2294,7 @@ namespace FastFastLaserLaser3
                             GamePad.SetVibration(playerGreen.controllerIndex, 0.0f, 0.0f);
                         }
                         else
-                            ghosting.Update(gameTime, falafel);
+                            ghosting.Update(gameTime, graphics);
 
                         if (ghostLife4.Milliseconds >= 400
                             && ghostLife4.Seconds >= 1)

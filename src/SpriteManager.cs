@@ -172,7 +172,7 @@ namespace FastFastLaserLaser3
             Texture2D testingTexture;
             Sprite testingSprite;
             Point ghostframe;
-            Dictionary<String, Texture2D> hashtablewannabe = new Dictionary<String, Texture2D>();
+            Dictionary<String, Texture2D> hudTextures = new Dictionary<String, Texture2D>();
 
 
 
@@ -300,7 +300,7 @@ namespace FastFastLaserLaser3
             Texture2D playerGreenDead;
 
             Texture2D swordTex;
-            Sprite dummy2;
+            Sprite lastSheathedSword;
             UserControlledSprite dummy3;
 
             public List<Sprite> ghostList = new List<Sprite>(); //this list holds all the sprites that need to be drawn
@@ -313,7 +313,7 @@ namespace FastFastLaserLaser3
             AutomatedSprite com1;
 
 
-            public GraphicsDeviceManager falafel;
+            public GraphicsDeviceManager graphics;
 
             public Cell[,] cells;
             public int[,] paths;
@@ -321,17 +321,17 @@ namespace FastFastLaserLaser3
 
             Vector2 wallcenter;
             Vector2 playercenter;
-            Vector2 mathstuff;
+            Vector2 wallToPlayer;
 
 
 
 
-            Sprite dummy;
-            AutomatedSprite dummy4;
+            Sprite lastDeadSprite;
+            AutomatedSprite deadCom;
 
            
 #warning Point(row, column) NOT Point(x,y)
-            public List<Sprite> dummyList = new List<Sprite>();
+            public List<Sprite> removalList = new List<Sprite>();
 
             public List<Sprite> spriteList = new List<Sprite>();
             public List<UserControlledSprite> playerList = new List<UserControlledSprite>();
@@ -364,7 +364,7 @@ namespace FastFastLaserLaser3
                 TimeSpan ghostLife2;
                 TimeSpan ghostLife3;
                 TimeSpan ghostLife4;
-                AutomatedSprite ghostDummy;
+                AutomatedSprite deadGhost;
                 Point swordTexSizeChange;
                 TimeSpan blueWarpLife;
                 TimeSpan redWarpLife;
@@ -379,13 +379,13 @@ namespace FastFastLaserLaser3
             public bool warpflag2 = true;
             public bool warpflag3 = true;
             public bool warpflag4 = true;
-            Viewport hopeThisWorks;
+            Viewport titleSafeViewport;
 
             public List<AutomatedSprite> WarpList = new List<AutomatedSprite>();
             public List<AutomatedSprite> WarpLaserList = new List<AutomatedSprite>();
 
 
-            Rectangle testyTest;
+            Rectangle titleSafeRect;
 
             #region more random textures...
                 Texture2D goldShield;
@@ -419,7 +419,7 @@ namespace FastFastLaserLaser3
                             Cell[,] cellarray, Matrix s, float scales, Viewport titleSafeArea)
             : base(game)
         {
-            falafel = g;
+            graphics = g;
             cells = cellarray;
             scaler = scales;
             SpriteScale = s;
@@ -434,8 +434,8 @@ namespace FastFastLaserLaser3
 
             playArea = new Rectangle((int)x1, (int)y1, (int)width1, (int)height1);
 
-            hopeThisWorks = titleSafeArea;
-            testyTest = new Rectangle(192, 108, 1728, 972);
+            titleSafeViewport = titleSafeArea;
+            titleSafeRect = new Rectangle(192, 108, 1728, 972);
         }
         
         
@@ -444,7 +444,7 @@ namespace FastFastLaserLaser3
                              Matrix s, float scales)
             : base(game)
         {
-            falafel = g;
+            graphics = g;
             scaler = scales;
             SpriteScale = s;
         }
@@ -460,7 +460,7 @@ namespace FastFastLaserLaser3
 
             playArea = new Rectangle((int)x1, (int)y1, (int)width1, (int)height1);
 
-            testyTest = new Rectangle(192, 108,
+            titleSafeRect = new Rectangle(192, 108,
                                       1728, 972);
 
             Restart();

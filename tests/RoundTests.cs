@@ -162,7 +162,7 @@ namespace FastFastLaserLaser3.Tests
             using (GameHarness h = new GameHarness())
             {
                 SpriteManager round = BuildRound(h, 1, 1, true);
-                Dictionary<string, Texture2D> table = GameHarness.Field<Dictionary<string, Texture2D>>(round, "hashtablewannabe");
+                Dictionary<string, Texture2D> table = GameHarness.Field<Dictionary<string, Texture2D>>(round, "hudTextures");
 
                 // Descriptor 0 is a player's badge, which stays at phase 0; 1 the laser meter and
                 // 2 the lives, each phase 0 to 3.
@@ -250,7 +250,7 @@ namespace FastFastLaserLaser3.Tests
                 Assert.Empty(GameHarness.Field<List<PowerUp>>(round, "PowerUpList"));
                 round.Restart();
                 round.Initialize();
-                round.iHateThis();
+                round.LoadRound();
                 Step(round, 120, false);
                 Assert.Empty(GameHarness.Field<List<PowerUp>>(round, "PowerUpList"));
 
@@ -327,7 +327,7 @@ namespace FastFastLaserLaser3.Tests
         static SpriteManager BuildRound(GameHarness h, int map, int lives, bool redBot)
         {
             SpriteManager title = GameHarness.Field<SpriteManager>(h.Manager.GetScreens().OfType<StartScreen>().Single(), "spriteManager");
-            SpriteManager round = new SpriteManager(h.Game, title.falafel, title.SpriteScale, title.scaler);
+            SpriteManager round = new SpriteManager(h.Game, title.graphics, title.SpriteScale, title.scaler);
             round.PlayerRestart();
             round.BluePlayer = true;
             round.RedCom = redBot;
@@ -337,7 +337,7 @@ namespace FastFastLaserLaser3.Tests
             round.cells = grid.getCells();
             round.Restart();
             round.Initialize();
-            round.iHateThis();
+            round.LoadRound();
             return round;
         }
 
