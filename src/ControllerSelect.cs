@@ -22,7 +22,7 @@ namespace FastFastLaserLaser3
         bool flag2 = true; // so we know to set player index 3 
         bool flag3 = true; //so we know to set if player 4 exist
         Int32 numplayers;
-        int[] test = new int[4]; 
+        int[] promptPlayerNumbers = new int[4]; 
         PlayerIndex[] order = new PlayerIndex[4]; //int array of player inputs order
         int loopControl = 0; //to count the players confirms, 1 will mean there is 2 players
         SoundEffect numberChange;
@@ -30,7 +30,7 @@ namespace FastFastLaserLaser3
         Texture2D count1;
         Texture2D count2;
         Texture2D count3;
-        MenuEntry dontBreak; //this stops the menu from not be able to confirm almost every time. 
+        MenuEntry promptEntry; //this stops the menu from not be able to confirm almost every time. 
         #endregion
 
         #region Initialization
@@ -40,9 +40,9 @@ namespace FastFastLaserLaser3
         public ControllerSelect(Game G, SpriteManager S,Holder previousscreen,Int32 NumberPlayers)
             : base("",G)
         {
-            dontBreak = new MenuEntry(string.Empty);
-            dontBreak.Selected += new EventHandler<PlayerIndexEventArgs>(doNothing);
-            MenuEntries.Add(dontBreak);
+            promptEntry = new MenuEntry(string.Empty);
+            promptEntry.Selected += new EventHandler<PlayerIndexEventArgs>(promptEntrySelected);
+            MenuEntries.Add(promptEntry);
             MainGame = G;
             spriteManager = S;
             previousScreen = previousscreen;
@@ -60,19 +60,19 @@ namespace FastFastLaserLaser3
 
             
             //To initialize the player holding the 4 green controllers? it works for 4,3, and 2 controllers
-            test[0] = 0;
-            test[1] = 0;
-            test[2] = 0;
-            test[3] = 0;
+            promptPlayerNumbers[0] = 0;
+            promptPlayerNumbers[1] = 0;
+            promptPlayerNumbers[2] = 0;
+            promptPlayerNumbers[3] = 0;
             for (int i=0; i < numplayers; i++)
             {
-                if (previousScreen.row0 == 1 && flag0) { test[i] = 1; flag0 = false; }
+                if (previousScreen.row0 == 1 && flag0) { promptPlayerNumbers[i] = 1; flag0 = false; }
                 else
-                    if (previousScreen.row1 == 1 && flag1) { test[i] = 2; flag1= false; }
+                    if (previousScreen.row1 == 1 && flag1) { promptPlayerNumbers[i] = 2; flag1= false; }
                 else
-                    if (previousScreen.row2 == 1 && flag2) { test[i] = 3; flag2= false; }
+                    if (previousScreen.row2 == 1 && flag2) { promptPlayerNumbers[i] = 3; flag2= false; }
                 else//if this is the case they have selected that it be four green controllers
-                    if (previousScreen.row3 == 1) { if (flag3) { test[i] = 4; flag3 = false; } 
+                    if (previousScreen.row3 == 1) { if (flag3) { promptPlayerNumbers[i] = 4; flag3 = false; } 
                 }
                 
             }
@@ -101,15 +101,15 @@ namespace FastFastLaserLaser3
             ScreenManager.AddScreen(confirmQuitMessageBox, ControllingPlayer);
         }
         /// <summary>
-        /// Updates the dont break meaning it will read player one index first, when its read it will activate player twos. etc, until its read 3 or 4 (if those exist) confirm buttons.
-        /// This uses the test int array to check that 
+        /// Updates the promptEntry meaning it will read player one index first, when its read it will activate player twos. etc, until its read 3 or 4 (if those exist) confirm buttons.
+        /// This uses the promptPlayerNumbers int array to check that 
         /// this makes sure that the players are always playing in who choose and have selected t
         /// </summary>
         public void setMenuEntryText()
         {
-            dontBreak.Text = "Press A, Player: "+test[loopControl];
+            promptEntry.Text = "Press A, Player: "+promptPlayerNumbers[loopControl];
         }
-        private void doNothing(object sender, PlayerIndexEventArgs e)
+        private void promptEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             //this makes it so the player order goes 1 2 3 4 and there can be less buttons pressed.  
             switch (loopControl)

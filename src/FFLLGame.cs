@@ -43,7 +43,7 @@ namespace FastFastLaserLaser3
 
         float vibfloat;
 
-        Grid crazyShit;
+        Grid grid;
         Cell[,] levelCells;
 
         public Viewport titleSafeArea;

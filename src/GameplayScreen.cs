@@ -298,13 +298,13 @@ namespace FastFastLaserLaser3
         {
             if (input == null)
                 throw new ArgumentNullException("input");
-            // teststring is the text handed to the pause menu; it stays "Paused" unless a pad in
+            // pauseMenuTitle is the text handed to the pause menu; it stays "Paused" unless a pad in
             // use is found unplugged.
-            string teststring = "Paused";
+            string pauseMenuTitle = "Paused";
             // ControllingPlayer.Value throws InvalidOperationException when ControllingPlayer is
             // null, so this screen needs a controlling player.
             int playerIndex = (int)ControllingPlayer.Value;
-            bool flag = false;
+            bool gamePadDisconnected = false;
 
             // playerPause starts as the controlling player and is later replaced by the unplugged
             // pad or by whoever pressed pause.
@@ -313,129 +313,129 @@ namespace FastFastLaserLaser3
 
             KeyboardState keyboardState = input.CurrentKeyboardStates[playerIndex];
 
-            // The four pads are checked in order; flag is rewritten on every pass, so the loop
+            // The four pads are checked in order; gamePadDisconnected is rewritten on every pass, so the loop
             // must stop at the first match for the result to survive.
             for (int i = 0; i <= 3; i++)
             {
                 GamePadState gamepadState = input.CurrentGamePadStates[i];
                 // A pad counts as unplugged only if it is disconnected now and InputState records
                 // it as connected before, so a player with no pad never triggers this.
-                flag = (!gamepadState.IsConnected && input.GamePadWasConnected[i]);
-                if (flag)
+                gamePadDisconnected = (!gamepadState.IsConnected && input.GamePadWasConnected[i]);
+                if (gamePadDisconnected)
                 {
                     // Each case looks for an active colour (its Player flag set) whose
                     // controllerIndex is this pad. On a match, that pad and a message naming it
-                    // are kept; otherwise flag is cleared and the scan moves on.
+                    // are kept; otherwise gamePadDisconnected is cleared and the scan moves on.
                     switch(i)
                     {
                         case 0:
                             if (spriteManager.BluePlayer && spriteManager.playerBlue.controllerIndex == PlayerIndex.One)
                             {
                                 playerPause = PlayerIndex.One;
-                                teststring = "Controller 1 disconnected";
+                                pauseMenuTitle = "Controller 1 disconnected";
                             }
                             else if (spriteManager.RedPlayer && spriteManager.playerRed.controllerIndex == PlayerIndex.One)
                             {
                                 playerPause = PlayerIndex.One;
-                                teststring = "Controller 1 disconnected";
+                                pauseMenuTitle = "Controller 1 disconnected";
                             }
                             else if (spriteManager.PurplePlayer && spriteManager.playerPurple.controllerIndex == PlayerIndex.One)
                             {
                                 playerPause = PlayerIndex.One;
-                                teststring = "Controller 1 disconnected";
+                                pauseMenuTitle = "Controller 1 disconnected";
                             }
                             else if (spriteManager.GreenPlayer && spriteManager.playerGreen.controllerIndex == PlayerIndex.One)
                             {
                                 playerPause = PlayerIndex.One;
-                                teststring = "Controller 1 disconnected";
+                                pauseMenuTitle = "Controller 1 disconnected";
                             }
                             else
                             {
-                                flag = false;
+                                gamePadDisconnected = false;
                             }
                             break;
                         case 1:
                             if (spriteManager.BluePlayer && spriteManager.playerBlue.controllerIndex == PlayerIndex.Two)
                             {
                                 playerPause = PlayerIndex.Two;
-                                teststring = "Controller 2 disconnected";
+                                pauseMenuTitle = "Controller 2 disconnected";
                             }
                             else if (spriteManager.RedPlayer && spriteManager.playerRed.controllerIndex == PlayerIndex.Two)
                             {
                                 playerPause = PlayerIndex.Two;
-                                teststring = "Controller 2 disconnected";
+                                pauseMenuTitle = "Controller 2 disconnected";
                             }
                             else if (spriteManager.PurplePlayer && spriteManager.playerPurple.controllerIndex == PlayerIndex.Two)
                             {
                                 playerPause = PlayerIndex.Two;
-                                teststring = "Controller 2 disconnected";
+                                pauseMenuTitle = "Controller 2 disconnected";
                             }
                             else if (spriteManager.GreenPlayer && spriteManager.playerGreen.controllerIndex == PlayerIndex.Two)
                             {
                                 playerPause = PlayerIndex.Two;
-                                teststring = "Controller 2 disconnected";
+                                pauseMenuTitle = "Controller 2 disconnected";
                             }
                             else
                             {
-                                flag = false;
+                                gamePadDisconnected = false;
                             }
                             break;
                         case 2:
                             if (spriteManager.BluePlayer && spriteManager.playerBlue.controllerIndex == PlayerIndex.Three)
                             {
                                 playerPause = PlayerIndex.Three;
-                                teststring = "Controller 3 disconnected";
+                                pauseMenuTitle = "Controller 3 disconnected";
                             }
                             else if (spriteManager.RedPlayer && spriteManager.playerRed.controllerIndex == PlayerIndex.Three)
                             {
                                 playerPause = PlayerIndex.Three;
-                                teststring = "Controller 3 disconnected";
+                                pauseMenuTitle = "Controller 3 disconnected";
                             }
                             else if (spriteManager.PurplePlayer && spriteManager.playerPurple.controllerIndex == PlayerIndex.Three)
                             {
                                 playerPause = PlayerIndex.Three;
-                                teststring = "Controller 3 disconnected";
+                                pauseMenuTitle = "Controller 3 disconnected";
                             }
                             else if (spriteManager.GreenPlayer && spriteManager.playerGreen.controllerIndex == PlayerIndex.Three)
                             {
                                 playerPause = PlayerIndex.Three;
-                                teststring = "Controller 3 disconnected";
+                                pauseMenuTitle = "Controller 3 disconnected";
                             } 
                             else
                             {
-                                flag = false;
+                                gamePadDisconnected = false;
                             }
                             break;
                         case 3:
                             if (spriteManager.BluePlayer && spriteManager.playerBlue.controllerIndex == PlayerIndex.Four)
                             {
                                 playerPause = PlayerIndex.Four;
-                                teststring = "Controller 4 disconnected";
+                                pauseMenuTitle = "Controller 4 disconnected";
                             }
                             else if (spriteManager.RedPlayer && spriteManager.playerRed.controllerIndex == PlayerIndex.Four)
                             {
                                 playerPause = PlayerIndex.Four;
-                                teststring = "Controller 4 disconnected";
+                                pauseMenuTitle = "Controller 4 disconnected";
                             }
                             else if (spriteManager.PurplePlayer && spriteManager.playerPurple.controllerIndex == PlayerIndex.Four)
                             {
                                 playerPause = PlayerIndex.Four;
-                                teststring = "Controller 4 disconnected";
+                                pauseMenuTitle = "Controller 4 disconnected";
                             }
                             else if (spriteManager.GreenPlayer && spriteManager.playerGreen.controllerIndex == PlayerIndex.Four)
                             {
                                 playerPause = PlayerIndex.Four;
-                                teststring = "Controller 4 disconnected";
+                                pauseMenuTitle = "Controller 4 disconnected";
                             }
                             else
                             {
-                                flag = false;
+                                gamePadDisconnected = false;
                             }
                             break;
                     }
-                    if (flag)
+                    if (gamePadDisconnected)
                     {
-                        // Setting i to 5 ends the for loop, keeping flag true and the first
+                        // Setting i to 5 ends the for loop, keeping gamePadDisconnected true and the first
                         // matching pad.
                         i = 5;
                     }
@@ -446,7 +446,7 @@ namespace FastFastLaserLaser3
             // they unplug the active gamepad. This requires us to keep track of
             // whether a gamepad was ever plugged in, because we don't want to pause
             // on PC if they are playing with a keyboard and have no gamepad at all!
-            if (flag == true || pauseAction.Evaluate(input, null, out playerPause))
+            if (gamePadDisconnected == true || pauseAction.Evaluate(input, null, out playerPause))
             {
                 //Stop Vibration of Controllers
                 GamePad.SetVibration(PlayerIndex.One, 0.0f, 0.0f);
@@ -456,8 +456,8 @@ namespace FastFastLaserLaser3
                 // Because || short-circuits, pauseAction is not evaluated when a pad was found,
                 // and playerPause keeps that pad. Otherwise Evaluate checks every player (null),
                 // and its out value replaces playerPause. All vibration stops before the
-                // PauseMenuScreen is pushed with teststring.
-                ScreenManager.AddScreen(new PauseMenuScreen(MainGame, spriteManager, this, teststring), playerPause);
+                // PauseMenuScreen is pushed with pauseMenuTitle.
+                ScreenManager.AddScreen(new PauseMenuScreen(MainGame, spriteManager, this, pauseMenuTitle), playerPause);
             }
 
            

@@ -21,7 +21,7 @@ namespace FastFastLaserLaser3
         MenuEntry quitGameMenuEntry;
         MenuEntry levelSelectEntry;
         SpriteBatch spritebatch;
-        Grid Ass;
+        Grid grid;
         Cell[,] cells;
 
         /// <summary>
@@ -60,9 +60,9 @@ namespace FastFastLaserLaser3
         void newGameSelected(object sender, PlayerIndexEventArgs e)
         {
             //Get the cells from here 
-            Ass = new Grid(index + 3,game.Content,1);
-            Ass.makeGrid();
-            cells = Ass.getCells();
+            grid = new Grid(index + 3,game.Content,1);
+            grid.makeGrid();
+            cells = grid.getCells();
             S.cells = cells;
             LoadingScreen.Load(ScreenManager, true, e.PlayerIndex,
                                new GameplayScreen(game,S,0));
@@ -96,9 +96,9 @@ namespace FastFastLaserLaser3
         {
             
             //Only need this bloody thing for adding screens 
-            BackgroundScreen sma = new BackgroundScreen(game, true);
+            BackgroundScreen backgroundScreen = new BackgroundScreen(game, true);
             
-            ScreenManager.AddScreen(sma,ControllingPlayer);
+            ScreenManager.AddScreen(backgroundScreen,ControllingPlayer);
             ScreenManager.RemoveScreen(levelbox);
             
             return null;

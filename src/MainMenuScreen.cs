@@ -115,7 +115,7 @@ namespace FastFastLaserLaser3
 
         #endregion
 
-        #region Handle Input POOP
+        #region Handle Input
 
         /// <summary>
         /// Event handler for when the Play Game menu entry is selected.

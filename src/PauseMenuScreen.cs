@@ -28,8 +28,8 @@ namespace FastFastLaserLaser3
             /// <summary>
             /// Constructor.
             /// </summary>
-            public PauseMenuScreen(Game G, SpriteManager S, string x)
-                : base(x, G)
+            public PauseMenuScreen(Game G, SpriteManager S, string menuTitle)
+                : base(menuTitle, G)
             {
                 MenuEntry resumeGameMenuEntry = new MenuEntry("Resume Game");
                 MenuEntry quitGameMenuEntry = new MenuEntry("Quit Game");
@@ -45,8 +45,8 @@ namespace FastFastLaserLaser3
                 spriteManager = S;
             }
 
-            public PauseMenuScreen(Game G, SpriteManager S, GameScreen previousscreen, string x)
-                : base(x, G)
+            public PauseMenuScreen(Game G, SpriteManager S, GameScreen previousscreen, string menuTitle)
+                : base(menuTitle, G)
             {
                 MenuEntry resumeGameMenuEntry = new MenuEntry("Resume Game");
                 MenuEntry quitGameMenuEntry = new MenuEntry("Quit Game");

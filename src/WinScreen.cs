@@ -42,10 +42,10 @@ namespace FastFastLaserLaser3
         int playerThreePlace;
         int playerFourPlace;
 
-        string Splayer1Points;
-        string Splayer2Points;
-        string Splayer3Points;
-        string Splayer4Points;
+        string player1Name;
+        string player2Name;
+        string player3Name;
+        string player4Name;
 
         Texture2D medal1;
         Texture2D medal2;
@@ -54,11 +54,11 @@ namespace FastFastLaserLaser3
         Color xColor;
 
         int[] order = new int[4];
-        bool flag = false;
-        bool flag1 = true;
-        bool flag2 = true;
+        bool matchWon = false;
+        bool winSoundPending = true;
+        bool coinSoundPending = true;
         int laserXPosition = -1728;
-        bool flag3 = true;
+        bool songPending = true;
 
         bool playerBlue;
         bool playerRed;
@@ -155,42 +155,42 @@ namespace FastFastLaserLaser3
             if (spriteManager.BluePlayer)
             {
                 if (Gamer.SignedInGamers[S.player1ControllerIndex] != null)
-                    Splayer1Points = Gamer.SignedInGamers[S.player1ControllerIndex].Gamertag;
+                    player1Name = Gamer.SignedInGamers[S.player1ControllerIndex].Gamertag;
                 else
-                    Splayer1Points = "Player 1";
+                    player1Name = "Player 1";
             }
             else
-                Splayer1Points = "Bot 1";
+                player1Name = "Bot 1";
 
             if (spriteManager.RedPlayer)
             {
                 if (Gamer.SignedInGamers[S.player2ControllerIndex] != null)
-                    Splayer2Points = Gamer.SignedInGamers[S.player2ControllerIndex].Gamertag;
+                    player2Name = Gamer.SignedInGamers[S.player2ControllerIndex].Gamertag;
                 else
-                    Splayer2Points = "Player 2";
+                    player2Name = "Player 2";
             }
             else
-                Splayer2Points = "Bot 2";
+                player2Name = "Bot 2";
 
             if (spriteManager.PurplePlayer)
             {
                 if (Gamer.SignedInGamers[S.player3ControllerIndex] != null)
-                    Splayer3Points = Gamer.SignedInGamers[S.player3ControllerIndex].Gamertag;
+                    player3Name = Gamer.SignedInGamers[S.player3ControllerIndex].Gamertag;
                 else
-                    Splayer3Points = "Player 3";
+                    player3Name = "Player 3";
             }
             else
-                Splayer3Points = "Bot 3";
+                player3Name = "Bot 3";
 
             if (spriteManager.GreenPlayer)
             {
                 if (Gamer.SignedInGamers[S.player4ControllerIndex] != null)
-                    Splayer4Points = Gamer.SignedInGamers[S.player4ControllerIndex].Gamertag;
+                    player4Name = Gamer.SignedInGamers[S.player4ControllerIndex].Gamertag;
                 else
-                    Splayer4Points = "Player 4";
+                    player4Name = "Player 4";
             }
             else
-                Splayer4Points = "Bot 4";
+                player4Name = "Bot 4";
                 
             playerBlue = blue;
             playerRed = red;
@@ -228,7 +228,7 @@ namespace FastFastLaserLaser3
 
         void newGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
-            if (flag)
+            if (matchWon)
             {
                 spriteManager.player1Points = 0;
                 spriteManager.player2Points = 0;
@@ -286,28 +286,28 @@ namespace FastFastLaserLaser3
                 }
             }
 
-            if (((time.Milliseconds > 500 || time.Seconds > 0) && flag1))
+            if (((time.Milliseconds > 500 || time.Seconds > 0) && winSoundPending))
             {
                 win.Play();
-                flag1 = false;
+                winSoundPending = false;
             }
 
-            if (time.Seconds > 1 && flag2)
+            if (time.Seconds > 1 && coinSoundPending)
             {
                 coin.Play();
-                flag2 = false;
+                coinSoundPending = false;
             }
 
-            if (time.Seconds > 2 && !flag2 && flag3)
+            if (time.Seconds > 2 && !coinSoundPending && songPending)
             {
                 Song song = MainGame.Content.Load<Song>("game");
                 MediaPlayer.Play(song);
-                flag3 = false;
+                songPending = false;
             }
 
             if (spriteManager.player1Points >= spriteManager.bestOf || spriteManager.player2Points >= spriteManager.bestOf || spriteManager.player3Points >= spriteManager.bestOf || spriteManager.player4Points >= spriteManager.bestOf)
             {
-                flag = true;
+                matchWon = true;
                 if(!MenuEntries.Contains(levelSelect))
                 {
                     MenuEntries.Add(levelSelect);                   
@@ -364,10 +364,10 @@ namespace FastFastLaserLaser3
             // Darken down any other screens that were drawn beneath the popup.
             ScreenManager.FadeBackBufferToBlack(TransitionAlpha * 2 / 3);
 
-            Vector2 s1 = new Vector2(0, Font1.MeasureString(Splayer1Points).Y / 2);
-            Vector2 s2 = new Vector2(0, Font1.MeasureString(Splayer2Points).Y / 2);
-            Vector2 s3 = new Vector2(0, Font1.MeasureString(Splayer3Points).Y / 2);
-            Vector2 s4 = new Vector2(0, Font1.MeasureString(Splayer4Points).Y / 2);
+            Vector2 s1 = new Vector2(0, Font1.MeasureString(player1Name).Y / 2);
+            Vector2 s2 = new Vector2(0, Font1.MeasureString(player2Name).Y / 2);
+            Vector2 s3 = new Vector2(0, Font1.MeasureString(player3Name).Y / 2);
+            Vector2 s4 = new Vector2(0, Font1.MeasureString(player4Name).Y / 2);
 
             Texture2D positionOneSprite = laserTex;
             Texture2D positionTwoSprite = laserTex;
@@ -405,13 +405,13 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 395), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 395), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player1Points; i++)
                         {
-                            float scale = 1 - (1f / (i + 2));
-                            ScreenManager.SpriteBatch.Draw(coinImage, new Vector2(1292 + (35 * i), 338), null, xColor, 0, Vector2.Zero, 1, SpriteEffects.None, scale);
+                            float layerDepth = 1 - (1f / (i + 2));
+                            ScreenManager.SpriteBatch.Draw(coinImage, new Vector2(1292 + (35 * i), 338), null, xColor, 0, Vector2.Zero, 1, SpriteEffects.None, layerDepth);
                         }
                         p1Flag = true;
                     }
@@ -421,7 +421,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 395), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 395), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -436,7 +436,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 395), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 395), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -451,7 +451,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 395), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 395), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -466,7 +466,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 502), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 502), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player1Points; i++)
@@ -481,7 +481,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 502), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 502), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -496,7 +496,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 502), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 502), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -511,7 +511,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 502), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 502), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -526,7 +526,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 609), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 609), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player1Points; i++)
@@ -541,7 +541,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 609), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 609), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -556,7 +556,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 609), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 609), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -571,7 +571,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 609), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 609), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -586,7 +586,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 716), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 716), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player1Points; i++)
@@ -601,7 +601,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 716), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 716), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -616,7 +616,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 716), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 716), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -631,7 +631,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 716), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 716), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -663,13 +663,13 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 395), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 395), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player1Points; i++)
                         {
-                            float scale = 1 - (1f / (i + 2));
-                            ScreenManager.SpriteBatch.Draw(coinImage, new Vector2(1292 + (35 * i), 338), null, xColor, 0, Vector2.Zero, 1, SpriteEffects.None, scale);
+                            float layerDepth = 1 - (1f / (i + 2));
+                            ScreenManager.SpriteBatch.Draw(coinImage, new Vector2(1292 + (35 * i), 338), null, xColor, 0, Vector2.Zero, 1, SpriteEffects.None, layerDepth);
                         }
                         p1Flag = true;
                     }
@@ -679,7 +679,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 395), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 395), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -694,7 +694,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 395), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 395), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -709,7 +709,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 395), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 395), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 328), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -724,7 +724,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 502), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 502), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player1Points; i++)
@@ -739,7 +739,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 502), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 502), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -754,7 +754,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 502), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 502), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -769,7 +769,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 502), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 502), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 435), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -784,7 +784,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 609), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 609), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player1Points; i++)
@@ -799,7 +799,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 609), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 609), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -814,7 +814,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 609), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 609), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -829,7 +829,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 609), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 609), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 542), xColor);
 
                         for (int i = 0; i < player4Points; i++)
@@ -844,7 +844,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerBlue || playerBlueCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer1Points, new Vector2(542, 716), xColor, 0, s1, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player1Name, new Vector2(542, 716), xColor, 0, s1, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player1Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player1Points; i++)
@@ -859,7 +859,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerRed || playerRedCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer2Points, new Vector2(542, 716), xColor, 0, s2, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player2Name, new Vector2(542, 716), xColor, 0, s2, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player2Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player2Points; i++)
@@ -874,7 +874,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerPurple || playerPurpleCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer3Points, new Vector2(542, 716), xColor, 0, s3, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player3Name, new Vector2(542, 716), xColor, 0, s3, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player3Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player3Points; i++)
@@ -889,7 +889,7 @@ namespace FastFastLaserLaser3
                 {
                     if (playerGreen || playerGreenCom)
                     {
-                        ScreenManager.SpriteBatch.DrawString(Font1, Splayer4Points, new Vector2(542, 716), xColor, 0, s4, 1, SpriteEffects.None, .5f);
+                        ScreenManager.SpriteBatch.DrawString(Font1, player4Name, new Vector2(542, 716), xColor, 0, s4, 1, SpriteEffects.None, .5f);
                         ScreenManager.SpriteBatch.Draw(player4Tex, new Vector2(342, 649), xColor);
 
                         for (int i = 0; i < player4Points; i++)

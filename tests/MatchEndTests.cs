@@ -76,8 +76,8 @@ namespace FastFastLaserLaser3.Tests
 
                     WinScreen win = EndRound(h, round);
                     Assert.Equal(new[] { "Next Match", "Return to Main Menu" }, GameHarness.EntryTexts(win));
-                    Assert.Equal("Player 1", GameHarness.Field<string>(win, "Splayer1Points"));
-                    Assert.Equal("Bot 2", GameHarness.Field<string>(win, "Splayer2Points"));
+                    Assert.Equal("Player 1", GameHarness.Field<string>(win, "player1Name"));
+                    Assert.Equal("Bot 2", GameHarness.Field<string>(win, "player2Name"));
                     Assert.Equal(3, GameHarness.Field<int>(win, "player1Points"));
                     Assert.Equal(1, GameHarness.Field<int>(win, "playerOnePlace"));
 
