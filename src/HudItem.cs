@@ -88,10 +88,10 @@ namespace FastFastLaserLaser3
         /// Sizes the frame to the current texture first, so the one-frame draw at currentFrame
         /// (0,0) shows the whole image.
         /// </summary>
-        public override void Draw(GameTime gameTime, SpriteBatch spriteBatch, float flag)
+        public override void Draw(GameTime gameTime, SpriteBatch spriteBatch, float layerDepth)
         {
             frameSize = new Point(textureImage.Width, textureImage.Height);
-            base.Draw(gameTime, spriteBatch, flag);
+            base.Draw(gameTime, spriteBatch, layerDepth);
         }
     }
 }

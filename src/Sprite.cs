@@ -309,33 +309,33 @@ namespace FastFastLaserLaser3
         }
         /// <summary>
         /// Picks one cell from the sheet grid. A 64 by 64 frame at currentFrame (2,1) gives source
-        /// rectangle (128,64,64,64), drawn at scale 1 with flag as the layer depth.
+        /// rectangle (128,64,64,64), drawn at scale 1 at layerDepth.
         /// </summary>
-        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float flag)
+        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float layerDepth)
         {
             spriteBatch.Draw(textureImage, position,
                 new Rectangle(frameSize.X * currentFrame.X,
                               frameSize.Y * currentFrame.Y,
                               frameSize.X, frameSize.Y),
-                               Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, flag);
+                               Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, layerDepth);
         }
         /// <summary>
         /// Same cell selection, tinted with x instead of white.
         /// </summary>
-        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float flag, Color x)
+        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float layerDepth, Color x)
         {
             spriteBatch.Draw(textureImage, position,
                 new Rectangle(frameSize.X * currentFrame.X,
                               frameSize.Y * currentFrame.Y,
                               frameSize.X, frameSize.Y),
-                               x, 0, Vector2.Zero, 1, SpriteEffects.None, flag);
+                               x, 0, Vector2.Zero, 1, SpriteEffects.None, layerDepth);
         }
         /// <summary>
-        /// The int a only selects this overload; it draws the whole texture at layer depth flag.
+        /// The int a only selects this overload; it draws the whole texture at layerDepth.
         /// </summary>
-        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float flag, int a)
+        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float layerDepth, int a)
         {
-            spriteBatch.Draw(textureImage, position, null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, flag);
+            spriteBatch.Draw(textureImage, position, null, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, layerDepth);
         }
 
         /// <summary>
@@ -357,9 +357,9 @@ namespace FastFastLaserLaser3
         /// <summary>
         /// Like the int overload above, but tinted with x.
         /// </summary>
-        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float flag, int a, Color x)
+        public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch, float layerDepth, int a, Color x)
         {
-            spriteBatch.Draw(textureImage, position, null, x, 0, Vector2.Zero, 1, SpriteEffects.None, flag);
+            spriteBatch.Draw(textureImage, position, null, x, 0, Vector2.Zero, 1, SpriteEffects.None, layerDepth);
         }
       
         public void setlaserCheck()

@@ -327,7 +327,7 @@ namespace FastFastLaserLaser3
                     switch (move)
                     {
                         case "down":
-                            if (distanceBetween(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
+                            if (isWithinSwingDistance(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
                             {
                                 if (upRect.Intersects(spriteManager.laserList[i].collisionRect))
                                 {
@@ -337,7 +337,7 @@ namespace FastFastLaserLaser3
                             break;
 
                         case "up":
-                            if (distanceBetween(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
+                            if (isWithinSwingDistance(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
                             {
                                 if (downRect.Intersects(spriteManager.laserList[i].collisionRect))
                                 {
@@ -347,7 +347,7 @@ namespace FastFastLaserLaser3
                             break;
 
                         case "left":
-                            if (distanceBetween(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
+                            if (isWithinSwingDistance(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
                             {
                                 if (rightRect.Intersects(spriteManager.laserList[i].collisionRect))
                                 {
@@ -357,7 +357,7 @@ namespace FastFastLaserLaser3
                             break;
 
                         case "right":
-                            if (distanceBetween(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
+                            if (isWithinSwingDistance(thisPlayer.titanRectangle().Center, spriteManager.laserList[i].collisionRect.Center))
                             {
                                 if (leftRect.Intersects(spriteManager.laserList[i].collisionRect))
                                 {
@@ -778,7 +778,7 @@ namespace FastFastLaserLaser3
             return v2;
         }
 
-        private bool distanceBetween(Point pointOne, Point pointTwo)
+        private bool isWithinSwingDistance(Point pointOne, Point pointTwo)
         {
             float dX = Math.Abs(pointOne.X - pointTwo.X);
             float dY = Math.Abs(pointOne.Y - pointTwo.Y);

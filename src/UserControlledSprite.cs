@@ -995,9 +995,9 @@ namespace FastFastLaserLaser3
             titanSeed = seedFinder;
         }
         // AI METHODS:
-        public void titanSetDirCheck(string _string)
+        public void titanSetDirCheck(string _newDirCheck)
         {
-            dirCheck = _string;
+            dirCheck = _newDirCheck;
         }
 
         public Rectangle titanRectangle()
@@ -1062,11 +1062,11 @@ namespace FastFastLaserLaser3
             }
         }
 
-        public bool titanSwing(string _string)
+        public bool titanSwing(string _newDirCheck)
         {
             if (swordFlag == false)
             {
-                dirCheck = _string;
+                dirCheck = _newDirCheck;
                 SwingSword();
                 return true;
             }
