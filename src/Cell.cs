@@ -294,26 +294,25 @@ namespace FastFastLaserLaser3
             this.content = content;
             String v = "";
             reflectDir = refDir;
-            String ref1 = reflectDir;
             row = rows;
             column = col;
             switch (level)
             {
                 case 1:
                     {
-                        if (ref1 == "ur")
+                        if (reflectDir == "ur")
                         {
                             v = "redTileMirrorUR";
                         }
-                        else if (ref1 == "ul")
+                        else if (reflectDir == "ul")
                         {
                             v = "redTileMirrorUL";
                         }
-                        else if (ref1 == "dr")
+                        else if (reflectDir == "dr")
                         {
                             v = "redTileMirrorDR";
                         }
-                        else if (ref1 == "dl")
+                        else if (reflectDir == "dl")
                         {
                             v = "redTileMirrorDL";
 
@@ -326,19 +325,19 @@ namespace FastFastLaserLaser3
                     }
                 case 5:
                     {
-                        if (ref1 == "ur")
+                        if (reflectDir == "ur")
                         {
                             v = "whitemirrorur";
                         }
-                        else if (ref1 == "ul")
+                        else if (reflectDir == "ul")
                         {
                             v = "whitemirrorul";
                         }
-                        else if (ref1 == "dr")
+                        else if (reflectDir == "dr")
                         {
                             v = "whitemirrordr";
                         }
-                        else if (ref1 == "dl")
+                        else if (reflectDir == "dl")
                         {
                             v = "whitemirrordl";
 
@@ -352,19 +351,19 @@ namespace FastFastLaserLaser3
                     }
                 case 3:
                     {
-                        if (ref1 == "ur")
+                        if (reflectDir == "ur")
                         {
                             v = "blueMirrorUR";
                         }
-                        else if (ref1 == "ul")
+                        else if (reflectDir == "ul")
                         {
                             v = "blueMirrorUL";
                         }
-                        else if (ref1 == "dr")
+                        else if (reflectDir == "dr")
                         {
                             v = "blueMirrorBR";
                         }
-                        else if (ref1 == "dl")
+                        else if (reflectDir == "dl")
                         {
                             v = "blueMirrorBL";
 
@@ -378,19 +377,19 @@ namespace FastFastLaserLaser3
                     }
                 case 4:
                     {
-                        if (ref1 == "ur")
+                        if (reflectDir == "ur")
                         {
                             v = "MetalTopRightMirror";
                         }
-                        else if (ref1 == "ul")
+                        else if (reflectDir == "ul")
                         {
                             v = "MetalTopLeftMirror";
                         }
-                        else if (ref1 == "dr")
+                        else if (reflectDir == "dr")
                         {
                             v = "MetalBottomRightMirror";
                         }
-                        else if (ref1 == "dl")
+                        else if (reflectDir == "dl")
                         {
                             v = "MetalBottomLeftMirror";
 
@@ -403,19 +402,19 @@ namespace FastFastLaserLaser3
                     }
                 case 2:
                     {
-                        if (ref1 == "ur")
+                        if (reflectDir == "ur")
                         {
                             v = "dirtmirrorur";
                         }
-                        else if (ref1 == "ul")
+                        else if (reflectDir == "ul")
                         {
                             v = "dirtmirrorul";
                         }
-                        else if (ref1 == "dr")
+                        else if (reflectDir == "dr")
                         {
                             v = "dirtmirrordr";
                         }
-                        else if (ref1 == "dl")
+                        else if (reflectDir == "dl")
                         {
                             v = "dirtmirrordl";
 

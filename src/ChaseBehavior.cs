@@ -31,7 +31,7 @@ namespace FastFastLaserLaser3
         /// </summary>
         public override void Update()
         {
-            TurnToFace(target.position, (float)entity.speed.X);
+            TurnToFace(target.position, entity.speed.X);
         }
     }
 }

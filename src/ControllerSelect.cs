@@ -48,7 +48,7 @@ namespace FastFastLaserLaser3
             previousScreen = previousscreen;
             numberChange = MainGame.Content.Load<SoundEffect>("MenuButton");
             finalnote = MainGame.Content.Load<SoundEffect>("MenuBack");
-            numplayers = NumberPlayers; ; //sets to the number of players selected
+            numplayers = NumberPlayers; //sets to the number of players selected
             flag3 = true;
 
             countdownTimer = new TimeSpan(0, 0, 6); //sets countdown timer for 6 seconds

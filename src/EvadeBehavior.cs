@@ -14,7 +14,7 @@ namespace FastFastLaserLaser3
         public override void Update()
         {
             Vector2 TargetLocation = (2 * entity.position - evade.position);
-            TurnToFace(TargetLocation, (float)entity.speed.X);
+            TurnToFace(TargetLocation, entity.speed.X);
 
         }
       

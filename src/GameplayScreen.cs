@@ -21,8 +21,8 @@ namespace FastFastLaserLaser3
     /// </summary>
     internal class GameplayScreen : GameScreen
     {
-        private Microsoft.Xna.Framework.Vector2 playerPosition = new Vector2(100, 100);
-        private Microsoft.Xna.Framework.Vector2 enemyPosition = new Vector2(100, 100);
+        private Vector2 playerPosition = new Vector2(100, 100);
+        private Vector2 enemyPosition = new Vector2(100, 100);
         private Random random = new Random();
 
         private ContentManager content;
@@ -108,7 +108,6 @@ namespace FastFastLaserLaser3
                 music[2] = (MainGame.Content.Load<Song>("Digitally-Inclined Cave People"));
                 music[3] = (MainGame.Content.Load<Song>("Robot Filpflop"));
                 music[4] = (MainGame.Content.Load<Song>("Yo"));
-                Random r = new Random();
                 // level picks the song by position, e.g. level 2 plays the third entry.
                 MediaPlayer.Play(music[level]);
                 
@@ -210,8 +209,7 @@ namespace FastFastLaserLaser3
                         // and clearing foundYet ends the loop.
                         while (foundYet)
                         {
-                            int random2 = random.Next(0, 4);
-                            switch (random2)
+                            switch (random.Next(0, 4))
                             {
                                 case 0:
                                     if (spriteManager.playerList.Contains(spriteManager.playerBlue) && (blue))

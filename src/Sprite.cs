@@ -433,9 +433,9 @@ namespace FastFastLaserLaser3
         public Vector2 ClampToViewport(Vector2 vector)
         {
             vector.X = MathHelper.Clamp(vector.X,
-                (float)viewport.X, viewport.X + viewport.Width);
+                viewport.X, viewport.X + viewport.Width);
             vector.Y = MathHelper.Clamp(vector.Y,
-                (float)viewport.Y, viewport.Y + viewport.Height);
+                viewport.Y, viewport.Y + viewport.Height);
 
             return vector;
         }

@@ -2115,7 +2115,7 @@ namespace FastFastLaserLaser3
                             laserMeter.reconstruct();
                         }
                     }
-                    laserList.Add((AutomatedSprite)player.getLaser());
+                    laserList.Add(player.getLaser());
                     player.getLaser().Active = false;
                     laserShoot.Play();
                 }

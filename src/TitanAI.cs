@@ -782,9 +782,8 @@ namespace FastFastLaserLaser3
         {
             float dX = Math.Abs(pointOne.X - pointTwo.X);
             float dY = Math.Abs(pointOne.Y - pointTwo.Y);
-            float max = bulletSwingDistance;
-            if (dX < max &&
-                dY < max)
+            if (dX < bulletSwingDistance &&
+                dY < bulletSwingDistance)
             {
                 return true;
             }

@@ -836,8 +836,6 @@ namespace FastFastLaserLaser3
                 if (controllerIndex == PlayerIndex.Four)
                     state = GamePad.GetState(PlayerIndex.Four);
 
-                int time = gameTime.TotalGameTime.Milliseconds;
-
                 LeftThumbstick = state.ThumbSticks.Left;
                 //if these controls are disables then thumbsticks disable
                 if (state.DPad.Right != ButtonState.Pressed && state.DPad.Left != ButtonState.Pressed

@@ -369,9 +369,6 @@ namespace FastFastLaserLaser3
             Vector2 s3 = new Vector2(0, Font1.MeasureString(player3Name).Y / 2);
             Vector2 s4 = new Vector2(0, Font1.MeasureString(player4Name).Y / 2);
 
-            Texture2D positionOneSprite = laserTex;
-            Texture2D positionTwoSprite = laserTex;
-            Texture2D positionThreeSprite = laserTex;
 
             ScreenManager.SpriteBatch.Begin(SpriteSortMode.FrontToBack,
 
@@ -380,13 +377,13 @@ namespace FastFastLaserLaser3
             ScreenManager.SpriteBatch.Draw(laserTex, new Vector2(laserXPosition, 395), Color.White);
 
             if (numplayers > 1)
-                ScreenManager.SpriteBatch.Draw(positionOneSprite, new Vector2(laserXPosition, 502), Color.White);
+                ScreenManager.SpriteBatch.Draw(laserTex, new Vector2(laserXPosition, 502), Color.White);
 
             if (numplayers > 2)
-                ScreenManager.SpriteBatch.Draw(positionTwoSprite, new Vector2(laserXPosition, 609), Color.White);
+                ScreenManager.SpriteBatch.Draw(laserTex, new Vector2(laserXPosition, 609), Color.White);
 
             if (numplayers > 3)
-                ScreenManager.SpriteBatch.Draw(positionThreeSprite, new Vector2(laserXPosition, 716), Color.White);
+                ScreenManager.SpriteBatch.Draw(laserTex, new Vector2(laserXPosition, 716), Color.White);
 
             if (orderFlag)
             {
